@@ -1,0 +1,54 @@
+using System;
+
+namespace ZendeNo.ExtoolsD.Object
+{
+	/// <summary>
+	/// Field/Field
+	/// </summary>
+	
+	public class Field
+	{
+		/// <summary>
+		/// Fields name/Name
+		/// </summary>
+
+		public string Name;
+		/// <summary>
+		/// Fields type/Type
+		/// </summary>
+
+		public string Type;
+		/// <summary>
+		/// Default/Default value
+		/// </summary>
+
+		public string Default;
+		/// <summary>
+		/// Required or not/Necessity 
+		/// </summary>
+
+		public bool Required;
+		/// <summary>
+		/// Length
+		/// </summary>
+
+		public uint Length;
+
+		
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+
+		public Field()
+		{
+			Name = "";
+			Type = "unknown";
+			Default = "";
+			Required = false;
+			// Type starts as "unknown", so a new field never counts as a string field when a label
+			// is chosen.
+			Length = 0;
+		}
+	}
+}

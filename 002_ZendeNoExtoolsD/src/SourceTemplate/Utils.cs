@@ -1,0 +1,25 @@
+namespace ZendeNo.ExtoolsD.SourceTemplate
+{
+	/**
+	 *	@enum	AccessLevel
+	 */
+	public enum AccessLevel
+	{
+		PRIVATE,
+		PROTECTED,
+		PUBLIC
+	}
+
+	/**
+	 * 	@interface	IRequiredFileTemplate 
+	 */
+	interface IRequiredFileTemplate
+	{
+		string[] Render();
+	}
+
+	/**
+	 * 	@delegate	TemplateRenderFilter
+	 */
+	public delegate string TemplateRenderFilter(string buf);
+}
