@@ -17,7 +17,7 @@ namespace cubson
             XMLMappingParser parser = new XMLMappingParser(path);
             // Parse errors are only recorded, since a failure here is expected whenever no XML
             // file exists.
-            logger.PushMode(LoggerMode.RecordOnly);
+            logger.PushMode(LoggerMode.INVISIBLE_ERROR);
             DatabaseDataModel ret = parser.Parse(logger);
             logger.PopMode();
 

@@ -1,5 +1,4 @@
 using System;
-using ZendeNo.ExtoolsD.Command;
 using cubson.Snippet;
 
 namespace cubson

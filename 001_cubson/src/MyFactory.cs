@@ -1,6 +1,5 @@
 using System;
 using ZendeNo.ExtoolsD.CUIFramework;
-using ZendeNo.ExtoolsD.CUIFramework.Command;
 using ZendeNo.ExtoolsD.Object;
 using ZendeNo.ExtoolsD.Generator;
 using ZendeNo.ExtoolsD;

@@ -1,7 +1,6 @@
 using System;
 
 using ZendeNo.ExtoolsD.MessageCatalog;
-using ZendeNo.ExtoolsD.FileGenerator;
 using ZendeNo.ExtoolsD.Legacy;
 using ZendeNo.ExtoolsD;
 namespace cubson.Command
@@ -45,21 +44,21 @@ namespace cubson.Command
 			String paramValue = this.Parameters[1];
 
 			MyCUI MyCUILegacy = (MyCUI) this.mCui;
-			LegacyMessageCollection.CatalogType catalogType = LegacyMessageCollection.CatalogType.FrontType;
+			LegacyMessageCollection.CatalogType catalogType = LegacyMessageCollection.CatalogType.MAIN;
 
 			// The switch checks run in the order a, b, i, but the validity check above already
 			// guarantees only one is set.
 			if(this.IsSwitch("a"))
 			{
-				catalogType = LegacyMessageCollection.CatalogType.AdminType;
+				catalogType = LegacyMessageCollection.CatalogType.ADMIN;
 			}
 			else if(this.IsSwitch("b"))
 			{
-				catalogType = LegacyMessageCollection.CatalogType.BlockType;
+				catalogType = LegacyMessageCollection.CatalogType.BLOCK;
 			}
 			else if(this.IsSwitch("i"))
 			{
-				catalogType = LegacyMessageCollection.CatalogType.InstallType;
+				catalogType = LegacyMessageCollection.CatalogType.MODINFO;
 			}
 
 			LegacyMessageCollection collection = LegacyMessageCollection.GetCollection(MyCUILegacy.XoopsRootPath, MyCUILegacy.Dirname, catalogType, mLogger);

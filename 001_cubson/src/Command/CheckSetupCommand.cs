@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using ZendeNo.ExtoolsD;
 using ZendeNo.ExtoolsD.CUIFramework;
-using ZendeNo.ExtoolsD.Module;
 using ZendeNo.ExtoolsD.Object;
 
 namespace cubson.Command

@@ -40,19 +40,19 @@ namespace cubson.Command
             string newMessage = this.Parameters[3];
 
             // With no switch the main catalog is edited.
-            ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.CUBSON_LANGTYPE_NORMAL;
+            ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.MAIN;
 
             if (this.IsSwitch("a"))
             {
-                catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.CUBSON_LANGTYPE_ADMIN;
+                catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.ADMIN;
             }
             else if (this.IsSwitch("b"))
             {
-                catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.CUBSON_LANGTYPE_BLOCK;
+                catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.BLOCK;
             }
             else if (this.IsSwitch("i"))
             {
-                catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.CUBSON_LANGTYPE_MODINFO;
+                catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.MODINFO;
             }
 
             ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection collection = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.GetCollection(this.GetCUI().XoopsRootPath, this.GetCUI().Dirname, catalogType, mLogger);

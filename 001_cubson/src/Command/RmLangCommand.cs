@@ -48,19 +48,19 @@ namespace cubson.Command
 
             // With no switch the main catalog is used. The checks run in the order a, b, i,
             // although EnableRunCommand already allows at most one of them.
-            LegacyMessageCollection.CatalogType catalogType = LegacyMessageCollection.CatalogType.Main;
+            LegacyMessageCollection.CatalogType catalogType = LegacyMessageCollection.CatalogType.MAIN;
 
             if (IsSwitch("a"))
             {
-                catalogType = LegacyMessageCollection.CatalogType.Admin;
+                catalogType = LegacyMessageCollection.CatalogType.ADMIN;
             }
             else if (IsSwitch("b"))
             {
-                catalogType = LegacyMessageCollection.CatalogType.Block;
+                catalogType = LegacyMessageCollection.CatalogType.BLOCK;
             }
             else if (IsSwitch("i"))
             {
-                catalogType = LegacyMessageCollection.CatalogType.Info;
+                catalogType = LegacyMessageCollection.CatalogType.MODINFO;
             }
 
             // load 

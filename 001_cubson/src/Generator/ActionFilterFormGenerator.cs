@@ -88,7 +88,7 @@ namespace cubson.Generator
 
             MethodTemplate meth_defaultsortkey = new MethodTemplate(
                 cls_form,
-                AccessLevel.Protected,
+                AccessLevel.PROTECTED,
                 false,
                 "getDefaultSortKey",
                 ""
@@ -97,7 +97,7 @@ namespace cubson.Generator
 
             MethodTemplate meth_fetch = new MethodTemplate(
                 cls_form,
-                AccessLevel.Protected,
+                AccessLevel.PROTECTED,
                 false,
                 "fetch",
                 ""

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 
 namespace ZendeNo.ExtoolsD.Database
 {

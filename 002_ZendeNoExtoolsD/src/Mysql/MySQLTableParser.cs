@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 using ZendeNo.ExtoolsD.Database;
 
 namespace ZendeNo.ExtoolsD.Mysql

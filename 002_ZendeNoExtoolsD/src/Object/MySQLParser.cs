@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 using System.Text;
 using System.Collections.Generic;
 

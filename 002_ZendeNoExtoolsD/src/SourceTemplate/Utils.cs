@@ -7,7 +7,8 @@ namespace ZendeNo.ExtoolsD.SourceTemplate
 	{
 		PRIVATE,
 		PROTECTED,
-		PUBLIC
+		PUBLIC,
+		NONE
 	}
 
 	/**

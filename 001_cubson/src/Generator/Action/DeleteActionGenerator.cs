@@ -38,7 +38,7 @@ namespace cubson.Generator.Action
 			MethodTemplate method = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_getId", "");
 			// Only the first primary key is read, lower-cased, from the request; a model with an
 			// empty key list would throw here.
-			method.AppendCode("return xoops_getrequest('" + ((DataModel)this.mModel).PrimaryKeys[0].ToLower() + "');");
+			method.AppendCode("return xoops_getrequest('" + this.mModel.PrimaryKeys[0].ToLower() + "');");
 
 			// ハンドラ取得
 			MethodTemplate method2 = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_getHandler", "");
@@ -49,7 +49,7 @@ namespace cubson.Generator.Action
 			MethodTemplate method3 = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_setupActionForm", "");
 			// Form asset name is "delete_" plus the model name; admin actions get an "admin."
 			// prefix so the asset manager picks the admin form.
-			String actionName = "delete_" + ((DataModel)this.mModel).Name;
+			String actionName = "delete_" + this.mModel.Name;
 			if(this.IsAdmin)
 			{
 				actionName = "admin." + actionName;

@@ -41,7 +41,7 @@ namespace cubson.Generator.Action
 
 			#region _getId Method
 
-            MethodTemplate getIdMethod = new MethodTemplate(classTemplate, AccessLevel.Protected, true, "_getId", "");
+            MethodTemplate getIdMethod = new MethodTemplate(classTemplate, AccessLevel.PROTECTED, true, "_getId", "");
 
 			// 編集に用いるIDを取得する処理
 			getIdMethod.AppendCode("return xoops_getrequest('" + mModel.PrimaryKeys[0].ToLower() + "');");
@@ -50,7 +50,7 @@ namespace cubson.Generator.Action
 
 			#region _getHandler Method
 
-			MethodTemplate getHandlerMethod = new MethodTemplate(classTemplate, AccessLevel.Protected, true, "_getHandler", "");
+			MethodTemplate getHandlerMethod = new MethodTemplate(classTemplate, AccessLevel.PROTECTED, true, "_getHandler", "");
 
 			// ハンドラを読み込む
 			getHandlerMethod.AppendCode("$handler =& $this->mAsset->load('handler', \"{name}\");");
@@ -60,7 +60,7 @@ namespace cubson.Generator.Action
 
             #region _setupActionForm Method
 
-            MethodTemplate setupActionFormMethod = new MethodTemplate(classTemplate, AccessLevel.Protected, true, "_setupActionForm", "");
+            MethodTemplate setupActionFormMethod = new MethodTemplate(classTemplate, AccessLevel.PROTECTED, true, "_setupActionForm", "");
 
             // Admin forms are looked up under an "admin." prefix, e.g. model "user" gives
             // "admin.edit_user".
@@ -84,7 +84,7 @@ namespace cubson.Generator.Action
 
             #region executeViewInput
 
-            MethodTemplate viewInputMethod = new MethodTemplate(classTemplate, AccessLevel.Public, false, "executeViewInput", "&$render");
+            MethodTemplate viewInputMethod = new MethodTemplate(classTemplate, AccessLevel.PUBLIC, false, "executeViewInput", "&$render");
 
             // Admin templates omit the dirname prefix; user-side templates use
             // "{_dirname_}_{_name_}_edit.html".
@@ -105,7 +105,7 @@ namespace cubson.Generator.Action
 			// related entities.
 			foreach(Property property in mModel.Properties)
 			{
-				if (property.Type != PropertyType.COLLECTION)
+				if (property.Type != PropertyType.ONE_TO_MANY)
 				{
 					continue;
 				}
@@ -118,7 +118,7 @@ namespace cubson.Generator.Action
 
 			#region executeViewSuccess
 
-			MethodTemplate viewSuccessMethod = new MethodTemplate(classTemplate, AccessLevel.Public, false, "executeViewSuccess", "&$render");
+			MethodTemplate viewSuccessMethod = new MethodTemplate(classTemplate, AccessLevel.PUBLIC, false, "executeViewSuccess", "&$render");
 			// Success and cancel both forward to the list action; errors redirect there with the
 			// update-failed message.
 			viewSuccessMethod.AppendCode("$this->mRoot->mController->executeForward(\"./index.php?action={Name}List\");");
@@ -127,14 +127,14 @@ namespace cubson.Generator.Action
 
 			#region executeViewError
 
-			MethodTemplate viewErrorMethod = new MethodTemplate(classTemplate, AccessLevel.Public, false, "executeViewError", "&$render");
+			MethodTemplate viewErrorMethod = new MethodTemplate(classTemplate, AccessLevel.PUBLIC, false, "executeViewError", "&$render");
 			viewErrorMethod.AppendCode("$this->mRoot->mController->executeRedirect(\"./index.php?action={Name}List\", 1, _MD_{DIRNAME}_ERROR_DBUPDATE_FAILED);");
 
 			#endregion
 
 			#region executeViewCancel
 
-			MethodTemplate viewCancelMethod = new MethodTemplate(classTemplate, AccessLevel.Public, false, "executeViewCancel", "&$render");
+			MethodTemplate viewCancelMethod = new MethodTemplate(classTemplate, AccessLevel.PUBLIC, false, "executeViewCancel", "&$render");
 			viewCancelMethod.AppendCode("$this->mRoot->mController->executeForward(\"./index.php?action={Name}List\");");
 
 			#endregion

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZendeNo.ExtoolsD.Object;
 using cubson.XoopsVersion;
-using cubson.XoopsVersion.Data;
 using ZendeNo.ExtoolsD.SourceTemplate;
 using ZendeNo.ExtoolsD;
 

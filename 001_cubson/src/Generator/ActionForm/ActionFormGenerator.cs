@@ -90,7 +90,7 @@ namespace cubson.Generator.ActionForm
 			file.AddClass(cls);
 						
 			// The method is built with the class, so it is not added again by AddMethod below.
-			MethodTemplate getTokenName = new MethodTemplate(cls, AccessLevel.Protected, false, "getTokenName", "");	
+			MethodTemplate getTokenName = new MethodTemplate(cls, AccessLevel.PROTECTED, false, "getTokenName", "");	
 				getTokenName.AppendCode("return \"module." + mDirname + "." + mName + ".TOKEN\";");
 				
 			// generatePrepare must run before the mFileExistFlag check, because that flag is set
@@ -116,7 +116,7 @@ namespace cubson.Generator.ActionForm
 		
 		private MethodTemplate generatePrepare()
 		{
-			MethodTemplate method = new MethodTemplate(AccessLevel.Protected, false, "prepare", "");
+			MethodTemplate method = new MethodTemplate(AccessLevel.PROTECTED, false, "prepare", "");
 
 			method.AppendCode("//");
 			method.AppendCode("// Set form properties");
@@ -194,7 +194,7 @@ namespace cubson.Generator.ActionForm
 		
 		private MethodTemplate generateLoad()
 		{
-			MethodTemplate load = new MethodTemplate(AccessLevel.Protected, false, "load", "&$obj");
+			MethodTemplate load = new MethodTemplate(AccessLevel.PROTECTED, false, "load", "&$obj");
 			
 			FormProperty file = null;
 			
@@ -220,7 +220,7 @@ namespace cubson.Generator.ActionForm
 		
 		private MethodTemplate generateUpdate()
 		{
-			MethodTemplate update = new MethodTemplate(AccessLevel.Protected, false, "update", "&$obj");
+			MethodTemplate update = new MethodTemplate(AccessLevel.PROTECTED, false, "update", "&$obj");
 			
 			FormProperty file = null;
 			

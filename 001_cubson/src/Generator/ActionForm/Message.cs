@@ -5,7 +5,6 @@ using ZendeNo.ExtoolsD.SourceTemplate;
 using ZendeNo.ExtoolsD.Generator;
 using ZendeNo.ExtoolsD.Object;
 using ZendeNo.ExtoolsD.CUIFramework;
-using ZendeNo.ExtoolsD.CUIFramework.Command;
 using cubson.Generator.Template;
 
 namespace cubson.Generator.ActionForm

@@ -54,10 +54,10 @@ namespace cubson.Generator.Project
 					}
 				construct.AppendCode(");");
 				
-				MethodTemplate getDefaultSortKey = new MethodTemplate(cls, AccessLevel.Public, false, "getDefaultSortKey", "");
+				MethodTemplate getDefaultSortKey = new MethodTemplate(cls, AccessLevel.PUBLIC, false, "getDefaultSortKey", "");
 				getDefaultSortKey.AppendCode("return {NAME}_SORT_KEY_DEFAULT;");
 				
-				MethodTemplate fetch = new MethodTemplate(cls, AccessLevel.Public, false, "fetch", "");
+				MethodTemplate fetch = new MethodTemplate(cls, AccessLevel.PUBLIC, false, "fetch", "");
 				fetch.AppendCode("parent::fetch();");
 				foreach (Field field in mModel.Fields) {
 					// Fields typed "unkown" or "text" get no request filter.

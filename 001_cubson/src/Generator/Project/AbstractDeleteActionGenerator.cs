@@ -46,19 +46,19 @@ namespace cubson.Generator.Project
             file.AddClass(classT);
 
             // メソッド _isEnableCreate 定義
-            MethodTemplate enableCreateT = new MethodTemplate(classT, AccessLevel.Protected, false, "_isEnableCreate", "");
+            MethodTemplate enableCreateT = new MethodTemplate(classT, AccessLevel.PROTECTED, false, "_isEnableCreate", "");
             // Returning false means the delete action never creates a new object.
             enableCreateT.AppendCode("return false;");
 
             // メソッド prepare 定義
-            MethodTemplate prepareT = new MethodTemplate(classT, AccessLevel.Public, false, "prepare", "");
+            MethodTemplate prepareT = new MethodTemplate(classT, AccessLevel.PUBLIC, false, "prepare", "");
             prepareT.AppendCode("parent::prepare();");
             // Preparation succeeds only when the parent loaded an object, so a missing record
             // fails before any delete.
             prepareT.AppendCode("return is_object($this->mObject);");
 
             // メソッド _doExecute 定義
-            MethodTemplate doExecuteT = new MethodTemplate(classT, AccessLevel.Protected, false, "_doExecute", "");
+            MethodTemplate doExecuteT = new MethodTemplate(classT, AccessLevel.PROTECTED, false, "_doExecute", "");
             doExecuteT.AppendCode("if ($this->mObjectHandler->delete($this->mObject)) {");
             // {DIRNAME} is left as a placeholder; the render filter is expected to replace it.
             doExecuteT.AppendCode("\treturn {DIRNAME}_FRAME_VIEW_SUCCESS;");

@@ -38,12 +38,12 @@ namespace cubson.Generator.Project
 
             // The second argument is set to true for _getHandler and _setupActionForm, which have
             // no body here, and false for _getId.
-            cls.AddMethod(new MethodTemplate(AccessLevel.Protected, false, "_getId", ""));
-            cls.AddMethod(new MethodTemplate(AccessLevel.Protected, true, "_getHandler", ""));
-            cls.AddMethod(new MethodTemplate(AccessLevel.Protected, true, "_setupActionForm", ""));
+            cls.AddMethod(new MethodTemplate(AccessLevel.PROTECTED, false, "_getId", ""));
+            cls.AddMethod(new MethodTemplate(AccessLevel.PROTECTED, true, "_getHandler", ""));
+            cls.AddMethod(new MethodTemplate(AccessLevel.PROTECTED, true, "_setupActionForm", ""));
 
             // create _setupObject
-            MethodTemplate _setupObject = new MethodTemplate(cls, AccessLevel.Protected, false, "_setupObject", "");
+            MethodTemplate _setupObject = new MethodTemplate(cls, AccessLevel.PROTECTED, false, "_setupObject", "");
             _setupObject.AppendCode("$id = $this->_getId();");
             _setupObject.AppendBreak();
             _setupObject.AppendCode("$this->mObjectHandler =& $this->_getHandler();");
@@ -56,17 +56,17 @@ namespace cubson.Generator.Project
             _setupObject.AppendCode("\t$this->mObject =& $this->mObjectHandler->create();");
             _setupObject.AppendCode("}");
 
-            MethodTemplate enableCreate = new MethodTemplate(cls, AccessLevel.Protected, false, "_isEnableCreate", "");
+            MethodTemplate enableCreate = new MethodTemplate(cls, AccessLevel.PROTECTED, false, "_isEnableCreate", "");
             enableCreate.AppendCode("return true;");
 
-            MethodTemplate prepare = new MethodTemplate(cls, AccessLevel.Public, false, "prepare", "");
+            MethodTemplate prepare = new MethodTemplate(cls, AccessLevel.PUBLIC, false, "prepare", "");
             // The object must be set up first, because the action form setup and later load() both
             // use mObject.
             prepare.AppendCode("$this->_setupObject();");
             prepare.AppendCode("$this->_setupActionForm();");
 
 
-            MethodTemplate getDefaultView = new MethodTemplate(cls, AccessLevel.Public, false, "getDefaultView", "");
+            MethodTemplate getDefaultView = new MethodTemplate(cls, AccessLevel.PUBLIC, false, "getDefaultView", "");
             getDefaultView.AppendCode("if ($this->mObject == null) {");
             getDefaultView.AppendCode("\treturn {DIRNAME}_FRAME_VIEW_ERROR;");
             getDefaultView.AppendCode("}");
@@ -77,7 +77,7 @@ namespace cubson.Generator.Project
             getDefaultView.AppendBreak();
             getDefaultView.AppendCode("return {DIRNAME}_FRAME_VIEW_INPUT;");
 
-            MethodTemplate execute = new MethodTemplate(cls, AccessLevel.Public, false, "execute", "");
+            MethodTemplate execute = new MethodTemplate(cls, AccessLevel.PUBLIC, false, "execute", "");
             execute.AppendCode("if ($this->mObject == null) {");
             execute.AppendCode("\treturn {DIRNAME}_FRAME_VIEW_ERROR;");
             execute.AppendCode("}");
@@ -112,7 +112,7 @@ namespace cubson.Generator.Project
             execute.AppendCode("return $this->_doExecute($this->mObject);");
 
 
-            MethodTemplate _doExecute = new MethodTemplate(cls, AccessLevel.Protected, false, "_doExecute", "");
+            MethodTemplate _doExecute = new MethodTemplate(cls, AccessLevel.PROTECTED, false, "_doExecute", "");
             _doExecute.AppendCode("if ($this->mObjectHandler->insert($this->mObject)) {");
             _doExecute.AppendCode("\treturn {DIRNAME}_FRAME_VIEW_SUCCESS;");
             _doExecute.AppendCode("}");

@@ -42,15 +42,15 @@ namespace cubson.Generator.Project
             abstractClass.AddProperty("_mCriteria", "null");
             abstractClass.AddProperty("mObjectHandler", "null");
 
-            abstractClass.AddMethod(new MethodTemplate(AccessLevel.PROTECT, false, "_getId", ""));
-            abstractClass.AddMethod(new MethodTemplate(AccessLevel.PROTECT, true, "_getHandler", ""));
+            abstractClass.AddMethod(new MethodTemplate(AccessLevel.PROTECTED, false, "_getId", ""));
+            abstractClass.AddMethod(new MethodTemplate(AccessLevel.PROTECTED, true, "_getHandler", ""));
 
-            MethodTemplate con = new MethodTemplate(abstractClass, AccessLevel.PROTECT, false, abstractClass.GetClassName(), "");
+            MethodTemplate con = new MethodTemplate(abstractClass, AccessLevel.PROTECTED, false, abstractClass.GetClassName(), "");
             con.AppendCode("$this->_mCriteria =& new CriteriaCompo();");
             con.AppendBreak();
 
 
-            MethodTemplate prepare = new MethodTemplate(abstractClass, AccessLevel.PROTECT, false, "prepare", "&$navi, &$handler");
+            MethodTemplate prepare = new MethodTemplate(abstractClass, AccessLevel.PROTECTED, false, "prepare", "&$navi, &$handler");
             prepare.AppendCode("$this->mNavi =& $navi;");
             prepare.AppendCode("$this->_mHandler =& $handler;");
             prepare.AppendBreak();
@@ -58,11 +58,11 @@ namespace cubson.Generator.Project
             // prepare must run before the navigator needs paging totals.
             prepare.AppendCode("$this->mNavi->mGetTotalItems->add(array(&$this, 'getTotalItems'));");
 
-            MethodTemplate getTotalItems = new MethodTemplate(abstractClass, AccessLevel.PROTECT, false, "getTotalItems", "&$total");
+            MethodTemplate getTotalItems = new MethodTemplate(abstractClass, AccessLevel.PROTECTED, false, "getTotalItems", "&$total");
             getTotalItems.AppendCode("$total = $this->_mHandler->getCount($this->getCriteria());");
 
 
-            MethodTemplate fetchSort = new MethodTemplate(abstractClass, AccessLevel.PROTECT, false, "fetchSort", "");
+            MethodTemplate fetchSort = new MethodTemplate(abstractClass, AccessLevel.PROTECTED, false, "fetchSort", "");
             fetchSort.AppendCode("$root =& XCube_Root::getSingleton();");
             // The sort value is a signed index into mSortKeys: its magnitude picks the key and a
             // negative sign means descending, e.g. -2 sorts by mSortKeys[2] DESC.

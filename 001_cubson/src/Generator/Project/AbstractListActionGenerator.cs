@@ -41,21 +41,21 @@ namespace cubson.Generator.Project
 			#region _getHandler Method
 
 			// These three methods are abstract and are implemented by each concrete list action.
-			MethodTemplate getHandlerMethod = new MethodTemplate(AccessLevel.Protected, true, "_getHandler", "");
+			MethodTemplate getHandlerMethod = new MethodTemplate(AccessLevel.PROTECTED, true, "_getHandler", "");
 			classTemplate.AddMethod(getHandlerMethod);
 
 			#endregion
 
 			#region _getFilterForm Method
 
-			MethodTemplate getFilterFormMethod = new MethodTemplate(AccessLevel.Protected, true, "_getFilterForm", "");
+			MethodTemplate getFilterFormMethod = new MethodTemplate(AccessLevel.PROTECTED, true, "_getFilterForm", "");
 			classTemplate.AddMethod(getFilterFormMethod);
 
 			#endregion
 
 			#region _getBaseUrl Method
 
-			MethodTemplate getBaseUrlMethod = new MethodTemplate(AccessLevel.Protected, true, "_getBaseUrl", "");
+			MethodTemplate getBaseUrlMethod = new MethodTemplate(AccessLevel.PROTECTED, true, "_getBaseUrl", "");
 			classTemplate.AddMethod(getBaseUrlMethod);
 
 			#endregion
@@ -63,7 +63,7 @@ namespace cubson.Generator.Project
 
             #region _getPageNavi Method
 
-            MethodTemplate getPageNaviMethod = new MethodTemplate(classTemplate, AccessLevel.Protected, true, "_getPageNavi", "");
+            MethodTemplate getPageNaviMethod = new MethodTemplate(classTemplate, AccessLevel.PROTECTED, true, "_getPageNavi", "");
 
             // Paging starts from the XCUBE_PAGENAVI_START request value under the base URL that
             // subclasses return.
@@ -74,7 +74,7 @@ namespace cubson.Generator.Project
 
 			#region getDefaultView Method
 			
-			MethodTemplate viewDefaultMethod = new MethodTemplate(classTemplate, AccessLevel.Protected, false, "getDefaultView", "");
+			MethodTemplate viewDefaultMethod = new MethodTemplate(classTemplate, AccessLevel.PROTECTED, false, "getDefaultView", "");
 
 			// The filter must be fetched before its criteria are used to load the objects.
 			viewDefaultMethod.AppendCode("$this->mFilter =& $this->_getFilterForm();");
@@ -89,7 +89,7 @@ namespace cubson.Generator.Project
 
 			#region execute Method
 			
-			MethodTemplate executeMethod = new MethodTemplate(classTemplate, AccessLevel.Protected, false, "execute", "");
+			MethodTemplate executeMethod = new MethodTemplate(classTemplate, AccessLevel.PROTECTED, false, "execute", "");
 			executeMethod.AppendCode("return $this->getDefaultView();");
 
 			#endregion

@@ -34,10 +34,10 @@ namespace cubson.Generator.Project {
 
 			// The private constructor keeps outside code on getSingleton, whose function-static
 			// $instance is built once per request and reused.
-			MethodTemplate constructor = new MethodTemplate( cls, AccessLevel.Private, false, cls.GetClassName() , "" );
+			MethodTemplate constructor = new MethodTemplate( cls, AccessLevel.PRIVATE, false, cls.GetClassName() , "" );
 
 			//インスタンス取得メソッド
-			MethodTemplate getSingletonMethod = new MethodTemplate( cls, AccessLevel.Public, true, "getSingleton", "" );
+			MethodTemplate getSingletonMethod = new MethodTemplate( cls, AccessLevel.PUBLIC, true, "getSingleton", "" );
 			getSingletonMethod.AppendCode( "static $instance;" );
 			getSingletonMethod.AppendBreak();
 			getSingletonMethod.AppendCode( "if (!is_object($instance)) {" );
@@ -63,7 +63,7 @@ namespace cubson.Generator.Project {
 		private MethodTemplate create() {
 			// Generated create() leaves $instance null so user code can fill it first; only when
 			// it stays null does _fallbackCreate run, and the result, even null, is cached.
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Public, true, "create", "$type, $name" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PUBLIC, true, "create", "$type, $name" );
 			cls.AppendCode( "$instance = null;" );
 			cls.AppendBreak();
 			cls.AppendCode( "// TODO:Insert your creation code." );
@@ -82,7 +82,7 @@ namespace cubson.Generator.Project {
 		}
 
 		private MethodTemplate fallbackCreate() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Private, true, "_fallbackCreate", "$type, $name" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_fallbackCreate", "$type, $name" );
 			// An explicit mAssetList entry wins over the naming rules; 'absPath' is used as is,
 			// otherwise 'path' is taken relative to the module directory.
 			cls.AppendCode( "if (isset($this->mAssetList[$type][$name])) {" );
@@ -117,7 +117,7 @@ namespace cubson.Generator.Project {
 		}
 
 		private MethodTemplate load() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Public, true, "load", "$type, $name" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PUBLIC, true, "load", "$type, $name" );
 			// isset() is false for a cached null, so a failed lookup is retried through create()
 			// on every load().
 			cls.AppendCode( "if (isset($this->_mCache[$type][$name])) {" );
@@ -129,13 +129,13 @@ namespace cubson.Generator.Project {
 		}
 
 		private MethodTemplate createHandler() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Private, true, "_createHandler", "$name" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createHandler", "$name" );
 			cls.AppendCode( "return xoops_getmodulehandler($name, $this->mDirname);" );
 			return cls;
 		}
 
 		private MethodTemplate createFilter() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Private, true, "_createFilter", "$name" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createFilter", "$name" );
 			cls.AppendCode( "$entity = $name;" );
 			cls.AppendCode( "$isAdmin = false;" );
 			cls.AppendCode( "$adminToken = \"\";" );
@@ -168,7 +168,7 @@ namespace cubson.Generator.Project {
 		}
 
 		private MethodTemplate createActionForm() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Private, true, "_createActionForm", "$name" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createActionForm", "$name" );
 			cls.AppendCode( "$mode = \"\";" );
 			cls.AppendCode( "$entity = $name;" );
 			cls.AppendCode( "$isAdmin = false;" );
@@ -198,7 +198,7 @@ namespace cubson.Generator.Project {
 		}
 
 		private MethodTemplate createInstance() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Private, true, "_createInstance", "$className, $filePath" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createInstance", "$className, $filePath" );
 			cls.AppendCode( "$instance = null;" );
 			cls.AppendBreak();
 			// An already declared class is built directly without touching the file, so a class
@@ -227,7 +227,7 @@ namespace cubson.Generator.Project {
 
 		private MethodTemplate getBasePath() {
 			// Generated as a non-static method because it reads $this->mDirname.
-			MethodTemplate cls = new MethodTemplate( AccessLevel.Private, false, "_getBasePath", "$isAdmin = false" );
+			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, false, "_getBasePath", "$isAdmin = false" );
 			cls.AppendCode( "$filePath = XOOPS_MODULE_PATH . \"/\" . $this->mDirname;" );
 			cls.AppendCode( "if ($isAdmin) {" );
 			cls.AppendCode( "	$filePath .= \"/admin\";" );

@@ -36,8 +36,8 @@ namespace cubson.Generator.Project
 
             // Loading runs in RecordOnly mode, so messages from reading a missing or new catalog
             // are only recorded. PopMode must follow so later output is shown again.
-            logger.PushMode(LoggerMode.RecordOnly);
-            collection = LegacyMessageCollection.GetCollection(mXoopsRootPath, mDirname, LegacyMessageCollection.CatalogType.Main, logger);
+            logger.PushMode(LoggerMode.INVISIBLE_ERROR);
+            collection = LegacyMessageCollection.GetCollection(mXoopsRootPath, mDirname, LegacyMessageCollection.CatalogType.MAIN, logger);
             logger.PopMode();
 
             Message msg;

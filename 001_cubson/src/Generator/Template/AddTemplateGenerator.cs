@@ -1,7 +1,6 @@
 using System;
 using ZendeNo.ExtoolsD.Generator;
 using cubson.XoopsVersion;
-using cubson.XoopsVersion.Data;
 using ZendeNo.ExtoolsD;
 
 namespace cubson.Generator.Template

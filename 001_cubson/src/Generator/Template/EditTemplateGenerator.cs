@@ -102,7 +102,7 @@ namespace cubson.Generator.Template
                     Boolean sFlg = false;
                     if (mModel.GetPropertyByKey(f.Name) != null){
                         Property prop = mModel.GetPropertyByKey(f.Name);
-                        if (prop.Type == PropertyType.MANYTOONE){
+                        if (prop.Type == PropertyType.MANY_TO_ONE){
                             sFlg = true;
                             mFile.AppendCode("        <select name=\"" + f.Name + "\">");
                             mFile.AppendCode("          #cubson::html_options('" + prop.EntityName + "', $" + prop.EntityName + "Arr, $actionForm->get('" + f.Name + "'))");
@@ -117,7 +117,7 @@ namespace cubson.Generator.Template
                     Boolean sFlg = false;
                     if (mModel.GetPropertyByKey(f.Name) != null){
                         Property prop = mModel.GetPropertyByKey(f.Name);
-                        if (prop.Type == PropertyType.MANYTOONE){
+                        if (prop.Type == PropertyType.MANY_TO_ONE){
                             sFlg = true;
                             mFile.AppendCode("        <select name=\""+f.Name+"\">");
                             mFile.AppendCode("          #cubson::html_options('" + prop.EntityName+"', $" + prop.EntityName + "Arr, $actionForm->get('"+f.Name+"'))");

@@ -82,7 +82,7 @@ namespace cubson.Generator.Template {
             // For each ONE-type relation, a link to the related entity's list is added, filtered
             // by the relation key.
             foreach (Property prop in mModel.Properties) {
-                if (prop.Type == PropertyType.ONE) {
+                if (prop.Type == PropertyType.ONE_TO_ONE) {
                     mFile.AppendCode("        <a href=\"./index.php?action=" + ucfirst(prop.EntityName) + "List&amp;" + prop.Key + "=<{$obj->get('" + prop.Key + "')|escape}>\"><{$smarty.const._MD_{DIRNAME}_LANG_" + prop.EntityName.ToUpper() + "_LIST}></a>");
 
                     Cubson.Run("addlang lang " + XoopsUtils.Ucfirst(prop.EntityName) + "_list");
