@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Text;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace cubson.Tests
+{
+    /// <summary>
+    /// Each test gets its own XOOPS_ROOT_PATH holding mainfile.php, and runs jobs as the program does.
+    /// </summary>
+    public abstract class JobTest : IDisposable
+    {
+        protected readonly string Root;
+
+        protected JobTest()
+        {
+            Root = Path.Combine(Path.GetTempPath(), "cubson-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Root);
+            File.WriteAllText(Path.Combine(Root, "mainfile.php"), "<?php\ndefine('XOOPS_DB_PREFIX', 'xoops');\n");
+            Environment.SetEnvironmentVariable("XOOPS_ROOT_PATH", Root);
+            Environment.SetEnvironmentVariable("MODULE_NAME", null);
+        }
+
+        /// <summary>Runs one command line through MyCUI and returns what it printed.</summary>
+        protected string Run(params string[] args)
+        {
+            return Capture(() => new MyCUI().Run(args));
+        }
+
+        protected string Capture(Action action)
+        {
+            TextWriter old = Console.Out;
+            StringWriter sw = new StringWriter();
+            Console.SetOut(sw);
+            try {
+                action();
+            } finally {
+                Console.SetOut(old);
+            }
+            return sw.ToString();
+        }
+
+        protected string ModulePath(string rel)
+        {
+            return Path.Combine(Root, "modules", "news", rel);
+        }
+
+        protected string Read(string rel)
+        {
+            return File.ReadAllText(ModulePath(rel));
+        }
+
+        protected string ReadEucJp(string rel)
+        {
+            return File.ReadAllText(ModulePath(rel), Encoding.GetEncoding("EUC-JP"));
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("MODULE_NAME", null);
+            Directory.Delete(Root, true);
+        }
+    }
+}
