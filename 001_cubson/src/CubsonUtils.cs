@@ -21,6 +21,12 @@ namespace cubson
             DatabaseDataModel ret = parser.Parse(logger);
             logger.PopMode();
 
+            // The mapping lies in the module's folder, so its table belongs to that module.
+            if (ret != null)
+            {
+                ret.Namespace = dirname;
+            }
+
             // failed reading archive. try parsing sql insted of that.
             if (ret == null)
             {

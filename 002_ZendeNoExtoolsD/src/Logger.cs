@@ -42,13 +42,13 @@ namespace ZendeNo.ExtoolsD
 
         public void PushMode(LoggerMode mode)
         {
+            mModeStack.Push(mCurrentMode);
             mCurrentMode = mode;
-            mModeStack.Push(mode);
         }
 
         /// <summary>
-        /// PopMode sets the current mode to the popped entry, which is the mode just pushed, not
-        /// the one before it. It falls back to DEFAULT when the stack is empty.
+        /// PopMode brings back the mode that was current before the matching PushMode. It falls
+        /// back to DEFAULT when the stack is empty.
         /// </summary>
         public LoggerMode PopMode()
         {

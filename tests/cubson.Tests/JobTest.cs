@@ -1,4 +1,5 @@
 using System;
+using System.Data.Odbc;
 using System.IO;
 using System.Text;
 using Xunit;
@@ -40,6 +41,15 @@ namespace cubson.Tests
                 Console.SetOut(old);
             }
             return sw.ToString();
+        }
+
+        /// <summary>Runs SQL in the xcube database through the DSN the program uses.</summary>
+        protected static void Sql(string sql)
+        {
+            using (OdbcConnection connection = new OdbcConnection("DSN=xcube")) {
+                connection.Open();
+                new OdbcCommand(sql, connection).ExecuteNonQuery();
+            }
         }
 
         protected string ModulePath(string rel)

@@ -100,7 +100,7 @@ namespace cubson.Generator
                                     String tableName = s.Substring(prefix.Length);
                                     // 親テーブルからの参照情報リストを付加する
                                     MySQLParser p = new MySQLParser(mDBprefix, mDirname, tableName);
-                                    DatabaseDataModel pm = p.Parse("dsn", logger);
+                                    DatabaseDataModel pm = p.Parse("xcube", logger);
                                     if (pm != null){
                                         foreach (Field f in pm.Fields){
                                             if (f.Name == model.PrimaryKeys[0]){

@@ -34,8 +34,8 @@ namespace cubson.Generator.Project
         {
             LegacyMessageCollection collection = null;
 
-            // Loading runs in RecordOnly mode, so messages from reading a missing or new catalog
-            // are only recorded. PopMode must follow so later output is shown again.
+            // Loading runs in INVISIBLE_ERROR mode, so errors from reading a missing or new catalog
+            // are dropped. PopMode must follow so later output is shown again.
             logger.PushMode(LoggerMode.INVISIBLE_ERROR);
             collection = LegacyMessageCollection.GetCollection(mXoopsRootPath, mDirname, LegacyMessageCollection.CatalogType.MAIN, logger);
             logger.PopMode();

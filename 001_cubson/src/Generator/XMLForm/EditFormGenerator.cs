@@ -248,7 +248,7 @@ namespace cubson.Generator.XMLForm
             file.AppendCode("	</form-validation>");
             file.AppendCode("</cubson-dynaactionform>");
 
-			// The filter replaces the {DIRNAME}, {Name} and {NAME} placeholders on every line
+			// The filter replaces the {DIRNAME}, {dirname}, {Name} and {NAME} placeholders on every line
 			// before saving.
 			file.Render(this.filter);
 
@@ -260,6 +260,7 @@ namespace cubson.Generator.XMLForm
 		private string filter(string line)
 		{
 			line = line.Replace("{DIRNAME}", mDirname.ToUpper());
+			line = line.Replace("{dirname}", mDirname);
 			line = line.Replace("{Name}", ucfirst(mModel.Name));
 			// Example: model "user" gives "USER".
 			line = line.Replace("{NAME}", ucfirst(mModel.Name.ToUpper()));
