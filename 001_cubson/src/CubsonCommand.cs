@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZendeNo.ExtoolsD;
+using ZendeNo.ExtoolsD.CUIFramework;
 using ZendeNo.ExtoolsD.Object;
 
 namespace cubson {
@@ -8,7 +9,7 @@ namespace cubson {
     /// Older command base: it reads settings from environment variables and logs through a shared
     /// CommandLog singleton.
     /// </summary>
-    class CubsonCommand {
+    class CubsonCommand : ICommand {
         protected List<String> mArgs;
         protected CommandLog mLog;
         protected string mModuleName;
@@ -88,6 +89,20 @@ namespace cubson {
 
         public virtual bool main(string[] args) {
             return true;
+        }
+
+        public void SetCUI(CUI cui) {
+        }
+
+        public void SetLogger(Logger logger) {
+        }
+
+        public bool IsPrecondition() {
+            return true;
+        }
+
+        public void Run(string[] args) {
+            run(args);
         }
 
         public bool run(string args) {

@@ -127,7 +127,9 @@ namespace cubson
 
             while (reader.Read())
             {
-                if (reader.NodeType == XmlNodeType.Element && reader.LocalName.Equals("catalog"))
+                // An empty catalog element has no end tag, so reading it would run on into the
+                // next catalog.
+                if (reader.NodeType == XmlNodeType.Element && reader.LocalName.Equals("catalog") && !reader.IsEmptyElement)
                 {
                     string type = "";
                     try

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
 using ZendeNo.ExtoolsD.CUIFramework;
 using ZendeNo.ExtoolsD.Object;
 using ZendeNo.ExtoolsD.Generator;
 using ZendeNo.ExtoolsD;
+using ZendeNo.ExtoolsD.Legacy;
 using cubson.Command;
 using cubson.Command.Parsing;
 
@@ -63,15 +67,36 @@ namespace cubson
             case "optimize-template-list":
             case "optimize-templatelist":
                 return new OptimizeTemplateList();
+            case "import-lang":
+            case "importlang":
+                return new ImportlangCommand();
+            case "export-lang":
+            case "exportlang":
+                return new ExportlangCommand();
+            case "check-catalog":
+            case "checkcatalog":
+                return new CheckCatalogCommand();
+            case "check-active-catalog":
+            case "checkactivecatalog":
+                return new CheckActiveCatalogCommand();
+            case "extract-object":
+            case "extractobject":
+                return new ExtractObjectCommand();
+            case "code-snippet":
+            case "codesnippet":
+                return new MacroSnippetCommand();
+            case "update-profile":
+            case "updateprofile":
+                return new UpdateProfileCommand();
+            case "parse-lang":
+            case "parselang":
+                return new ParseLangCommand();
             default:
                 return null;
             }
         }
     }
 
-    /// <summary>
-    /// Not reachable through MyFactory, since no case returns it.
-    /// </summary>
     class ParseLangCommand : CubsonCommand
     {
         /// <summary>
@@ -106,6 +131,49 @@ namespace cubson
                 } while (cki.Key != ConsoleKey.Y && cki.Key != ConsoleKey.N);
                 if (cki.Key == ConsoleKey.N){
                     return false;
+                }
+            }
+
+            // 走査するファイルを集める
+            string moduleRoot = mXoopsRootPath + "/modules/" + mModuleName;
+            List<string> files = new List<string>();
+            if (mArgs.Count > 0){
+                files.Add(moduleRoot + "/" + mArgs[0]);
+            } else {
+                foreach (string path in Directory.GetFiles(moduleRoot, "*", SearchOption.AllDirectories)){
+                    if ((path.EndsWith(".php") || path.EndsWith(".xml")) && !path.Substring(moduleRoot.Length + 1).StartsWith("language" + Path.DirectorySeparatorChar)){
+                        files.Add(path);
+                    }
+                }
+            }
+
+            // メッセージ定数をランゲージファイルに登録する (CatalogType の順: MAIN, ADMIN, BLOCK, MODINFO)
+            string[] prefixes = { "_MD", "_AD", "_MB", "_MI" };
+            Regex constant = new Regex(@"\b(_MD|_AD|_MB|_MI)_" + mModuleName.ToUpper() + @"_([A-Z0-9]+)_([A-Z0-9_]+)");
+            LegacyMessageCollection[] collections = new LegacyMessageCollection[prefixes.Length];
+            Logger logger = new Logger();
+            foreach (string file in files){
+                string source;
+                try {
+                    source = File.ReadAllText(file);
+                } catch (IOException){
+                    mLog.AddError(file + " ... " + CubStrings.NotFound);
+                    return false;
+                }
+                foreach (Match m in constant.Matches(source)){
+                    int type = Array.IndexOf(prefixes, m.Groups[1].Value);
+                    if (collections[type] == null){
+                        collections[type] = LegacyMessageCollection.GetCollection(mXoopsRootPath, mModuleName, (LegacyMessageCollection.CatalogType)type, logger);
+                    }
+                    if (collections[type].GetMessage(m.Groups[2].Value, m.Groups[3].Value) == null){
+                        collections[type].AddMessage(m.Groups[2].Value, m.Groups[3].Value);
+                        mLog.AddReport(m.Value + " ... " + CubStrings.Added);
+                    }
+                }
+            }
+            foreach (LegacyMessageCollection collection in collections){
+                if (collection != null){
+                    collection.Save(logger);
                 }
             }
             return true;

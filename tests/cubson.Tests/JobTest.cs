@@ -14,6 +14,7 @@ namespace cubson.Tests
     public abstract class JobTest : IDisposable
     {
         protected readonly string Root;
+        private readonly string mWorkingFolder = Directory.GetCurrentDirectory();
 
         protected JobTest()
         {
@@ -22,6 +23,7 @@ namespace cubson.Tests
             File.WriteAllText(Path.Combine(Root, "mainfile.php"), "<?php\ndefine('XOOPS_DB_PREFIX', 'xoops');\n");
             Environment.SetEnvironmentVariable("XOOPS_ROOT_PATH", Root);
             Environment.SetEnvironmentVariable("MODULE_NAME", null);
+            Directory.SetCurrentDirectory(Root);
         }
 
         /// <summary>Runs one command line through MyCUI and returns what it printed.</summary>
@@ -69,6 +71,7 @@ namespace cubson.Tests
 
         public void Dispose()
         {
+            Directory.SetCurrentDirectory(mWorkingFolder);
             Environment.SetEnvironmentVariable("MODULE_NAME", null);
             Directory.Delete(Root, true);
         }

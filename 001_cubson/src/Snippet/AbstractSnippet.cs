@@ -79,7 +79,7 @@ namespace cubson.Snippet {
                 // The table prefix is read from mainfile.php so the database parser can locate the
                 // prefixed table.
                 String prefix = XoopsUtils.ParseMainFile(mainfile_path, "XOOPS_DB_PREFIX");
-                parser = new MySQLParser(prefix, name);
+                parser = new MySQLParser(prefix, ModuleName, name);
             }
             return parser.Parse(null);
         }

@@ -12,7 +12,7 @@ namespace ZendeNo.ExtoolsD.Object
 		/// Laze or not/Lazy
 		/// </summary>
 
-		public bool Lazy;
+		public bool Lazy = true;
 		/// <summary>
 		/// Can be changed by copyFromFormOrSql or not/Insert by copyFromFormOrSql
 		/// </summary>

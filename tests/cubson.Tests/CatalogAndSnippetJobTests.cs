@@ -1,0 +1,141 @@
+using System.IO;
+using System.Text;
+using Xunit;
+
+namespace cubson.Tests
+{
+    /// <summary>
+    /// The commands on the older CubsonCommand base: catalogs, object settings, snippets, profiles.
+    /// </summary>
+    public class CatalogAndSnippetJobTests : JobTest
+    {
+        public CatalogAndSnippetJobTests()
+        {
+            Run("makeproject", "news");
+        }
+
+        private static void TableItemAndCategory()
+        {
+            Sql("DROP TABLE IF EXISTS xoops_news_item, xoops_news_category");
+            Sql("CREATE TABLE xoops_news_item (item_id int primary key, title varchar(128) NOT NULL, body text, category_id int NOT NULL)");
+            Sql("CREATE TABLE xoops_news_category (category_id int primary key, name varchar(64) NOT NULL)");
+        }
+
+        [Fact]
+        public void ExportLangThenImportLangCarriesEditedTexts()
+        {
+            Run("addlang", "-a", "lang", "title");
+            Run("exportlang");
+            string xml = Read("language/language.xml");
+            Assert.Contains("<catalog type=\"modinfo\">", xml);
+            Assert.Contains("<catalog type=\"block\" />", xml);
+            Assert.Contains("<trans lang=\"japanese\">{0}は必ず入力して下さい</trans>", xml);
+            File.WriteAllText(ModulePath("language/language.xml"), xml.Replace("{0}は必ず入力して下さい", "{0}を入力して下さい"));
+
+            Run("importlang");
+
+            Assert.Contains("define('_MD_NEWS_ERROR_REQUIRED', \"{0}を入力して下さい\");", ReadEucJp("language/japanese/main.php"));
+            Assert.Contains("_AD_NEWS_LANG_TITLE", Read("language/english/admin.php"));
+            Assert.False(File.Exists(ModulePath("language/english/block.php")));
+        }
+
+        [Fact]
+        public void CheckCatalogReportsKeysInBothAdminAndMain()
+        {
+            Run("addlang", "-a", "error", "required");
+
+            Run("checkcatalog");
+
+            string csv = File.ReadAllText(Path.Combine(Root, "news.csv"));
+            Assert.Contains("\"NEWS_ERROR_REQUIRED\",\"english\",\"REQUIRED\",\"{0} is required.\",\"相違点:\"", csv);
+            Assert.DoesNotContain("EMAIL", csv);
+        }
+
+        [Fact]
+        public void CheckActiveCatalogCountsTheLinesUsingEachKey()
+        {
+            File.WriteAllText(ModulePath("actions/Foo.php"), "<?php\necho _MD_NEWS_ERROR_EMAIL;\necho _MD_NEWS_ERROR_EMAIL;\n");
+
+            Run("checkactivecatalog");
+
+            string csv = File.ReadAllText(Path.Combine(Root, "news_count.csv"));
+            Assert.Contains("\"_MD_NEWS_ERROR_EMAIL\",\"2\"", csv);
+            Assert.Contains("\"_MD_NEWS_ERROR_MAX\",\"0\"", csv);
+        }
+
+        [Fact]
+        public void ExtractObjectRegistersTheTable()
+        {
+            Run("extractobject", "item");
+            Run("extractobject", "item");
+
+            string xml = Read(".xml/abstract_object.cbs.xml");
+            Assert.Contains("<entity table=\"item\" />", xml);
+            Assert.Equal(xml.IndexOf("<entity"), xml.LastIndexOf("<entity"));
+        }
+
+        [Fact]
+        public void CodeSnippetExpandsTheMarkers()
+        {
+            TableItemAndCategory();
+            Run("makeobjectxml", "item");
+            Run("makeaction", "list", "item");
+            Run("maketemplate", "edit", "item");
+
+            Run("code-snippet");
+
+            string action = Read("actions/ItemListAction.class.php");
+            Assert.Contains("// cubson::lazy_load_array('item', $this->mObjects);", action);
+            Assert.Contains("\t\tforeach (array_keys($this->mObjects) as $key) {\n\t\t\t$this->mObjects[$key]->loadCategory();", action.Replace("\r\n", "\n"));
+            Assert.Contains("<{xoops_optionsArray from=$categoryArr label=name value=category_id default=$actionForm->get('category_id')}>",
+                Read("templates/news_item_edit.html"));
+        }
+
+        [Fact]
+        public void CodeSnippetForAdminDropsTheMarkers()
+        {
+            TableItemAndCategory();
+            Run("makeobjectxml", "item");
+            Run("makeaction", "-a", "list", "item");
+
+            Run("code-snippet", "-a", "-r");
+
+            string action = Read("admin/actions/ItemListAction.class.php");
+            Assert.Contains("$this->mObjects[$key]->loadCategory();", action);
+            Assert.DoesNotContain("cubson::", action);
+        }
+
+        [Fact]
+        public void UpdateProfileRewritesFilesAndReferences()
+        {
+            File.WriteAllText(ModulePath("news.phpproj"),
+                "\"Project\"\n\"Files\"\n{\n    \"old.php\"\n    {\n    }\n}\n\"References\"\n{\n\"UserReference\" = \"old\"\n}\n\"End\"\n",
+                Encoding.GetEncoding("EUC-JP"));
+
+            Run("updateprofile", "vp2003", "news.phpproj");
+
+            string profile = ReadEucJp("news.phpproj");
+            Assert.Contains("xoops_version.php\"\n    {\n    \"ProjRelPath\" = \"T\"\n    }", profile.Replace("\r\n", "\n"));
+            Assert.Contains("\"UserReference\" = \"..\\\\..\\\\mainfile.php\"", profile);
+            Assert.DoesNotContain("old", profile);
+            Assert.EndsWith("}\n\"End\"\n", profile.Replace("\r\n", "\n"));
+        }
+
+        [Fact]
+        public void ParseLangAddsTheConstantsTheCatalogsLack()
+        {
+            File.WriteAllText(ModulePath("actions/Foo.php"),
+                "<?php\necho _MD_NEWS_LANG_HEADLINE . _AD_NEWS_BTN_SAVE_ALL . _MD_NEWS_ERROR_REQUIRED . _MD_OTHER_LANG_X;\n");
+
+            string output = Run("parselang", "actions/Foo.php");
+
+            Assert.Contains("_MD_NEWS_LANG_HEADLINE", output);
+            Assert.DoesNotContain("_MD_NEWS_ERROR_REQUIRED", output);
+            string main = Read("language/english/main.php");
+            Assert.Contains("define('_MD_NEWS_LANG_HEADLINE', \"HEADLINE\");", main);
+            Assert.Contains("define('_MD_NEWS_ERROR_REQUIRED', \"{0} is required.\");", main);
+            Assert.DoesNotContain("OTHER", main);
+            Assert.Contains("define('_AD_NEWS_BTN_SAVE_ALL', \"SAVE_ALL\");", ReadEucJp("language/japanese/admin.php"));
+        }
+    }
+}
