@@ -116,6 +116,7 @@ namespace cubson {
             // Any command fails before its main method when XOOPS_ROOT_PATH is unset or empty.
             if (mXoopsRootPath == null || mXoopsRootPath == null || mXoopsRootPath.Length <= 0) {
                 mLog.Add(new CommandErrorMessage(CubStrings.Error_YouHaveToSetXOOPS_ROOT_PATH));
+                mLog.displayError();
                 return false;
             }
 
