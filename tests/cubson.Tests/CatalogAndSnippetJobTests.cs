@@ -14,13 +14,6 @@ namespace cubson.Tests
             Run("makeproject", "news");
         }
 
-        private static void TableItemAndCategory()
-        {
-            Sql("DROP TABLE IF EXISTS xoops_news_item, xoops_news_category");
-            Sql("CREATE TABLE xoops_news_item (item_id int primary key, title varchar(128) NOT NULL, body text, category_id int NOT NULL)");
-            Sql("CREATE TABLE xoops_news_category (category_id int primary key, name varchar(64) NOT NULL)");
-        }
-
         [Fact]
         public void ExportLangThenImportLangCarriesEditedTexts()
         {
@@ -77,7 +70,7 @@ namespace cubson.Tests
         [Fact]
         public void CodeSnippetExpandsTheMarkers()
         {
-            TableItemAndCategory();
+            CreateNewsTables();
             Run("makeobjectxml", "item");
             Run("makeaction", "list", "item");
             Run("maketemplate", "edit", "item");
@@ -94,7 +87,7 @@ namespace cubson.Tests
         [Fact]
         public void CodeSnippetForAdminDropsTheMarkers()
         {
-            TableItemAndCategory();
+            CreateNewsTables();
             Run("makeobjectxml", "item");
             Run("makeaction", "-a", "list", "item");
 

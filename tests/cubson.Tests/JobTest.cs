@@ -54,6 +54,14 @@ namespace cubson.Tests
             }
         }
 
+        /// <summary>Module news's tables xoops_news_item and xoops_news_category, made anew.</summary>
+        protected static void CreateNewsTables()
+        {
+            Sql("DROP TABLE IF EXISTS xoops_news_item, xoops_news_category");
+            Sql("CREATE TABLE xoops_news_item (item_id int primary key, title varchar(128) NOT NULL, body text, category_id int NOT NULL)");
+            Sql("CREATE TABLE xoops_news_category (category_id int primary key, name varchar(64) NOT NULL)");
+        }
+
         protected string ModulePath(string rel)
         {
             return Path.Combine(Root, "modules", "news", rel);
