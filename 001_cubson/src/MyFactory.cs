@@ -84,6 +84,7 @@ namespace cubson
                 return new ExtractObjectCommand();
             case "code-snippet":
             case "codesnippet":
+            case "macro-snippet":
                 return new MacroSnippetCommand();
             case "update-profile":
             case "updateprofile":

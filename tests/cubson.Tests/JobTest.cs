@@ -58,7 +58,7 @@ namespace cubson.Tests
         protected static void CreateNewsTables()
         {
             Sql("DROP TABLE IF EXISTS xoops_news_item, xoops_news_category");
-            Sql("CREATE TABLE xoops_news_item (item_id int primary key, title varchar(128) NOT NULL, body text, category_id int NOT NULL)");
+            Sql("CREATE TABLE xoops_news_item (item_id int primary key, title varchar(128) NOT NULL, body text, summary varchar(64), category_id int NOT NULL)");
             Sql("CREATE TABLE xoops_news_category (category_id int primary key, name varchar(64) NOT NULL)");
         }
 

@@ -18,6 +18,12 @@ namespace cubson.Tests
             Assert.True(File.Exists(ModulePath("images/up.gif")));
             Assert.Contains("##[cubson:adminmenu]", Read("admin/menu.php"));
             Assert.True(File.Exists(ModulePath("class/AssetManager.class.php")));
+            Assert.Contains("return NEWS_FRAME_VIEW_NONE;", Read("class/AbstractAction.class.php"));
+
+            Run("makeproject", "sampleNews");
+            string sample = Path.Combine(Root, "modules", "sampleNews");
+            Assert.Contains("call('Module.sampleNews.Event.GetAssetManager'", File.ReadAllText(Path.Combine(sample, "class/Module.class.php")));
+            Assert.Contains("register('Module.sampleNews.Event.GetAssetManager')", File.ReadAllText(Path.Combine(sample, "preload/AssetPreload.class.php")));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Xunit;
 using ZendeNo.ExtoolsD;
@@ -72,7 +74,7 @@ namespace cubson.Tests
             Run("makeobject", "item");
 
             string handler = Read("class/handler/Item.class.php");
-            Assert.Contains("$this->initVar('title', XOBJ_DTYPE_STRING, '', false, 128);", handler);
+            Assert.Contains("$this->initVar('title', XOBJ_DTYPE_STRING, '', true, 128);", handler);
             Assert.Contains("var $mTable = 'news_item';", handler);
         }
 
@@ -83,7 +85,7 @@ namespace cubson.Tests
 
             string handler = Read("class/handler/Item.class.php");
             Assert.Contains("class News_ItemObject extends XoopsSimpleObject", handler);
-            Assert.Contains("$this->initVar('body', XOBJ_DTYPE_TEXT, '', true);", handler);
+            Assert.Contains("$this->initVar('body', XOBJ_DTYPE_TEXT, '', false);", handler);
             Assert.Contains("var $mPrimary = 'item_id';", handler);
         }
 
@@ -150,7 +152,10 @@ namespace cubson.Tests
         [Fact]
         public void WizardRunsTheWholeChain()
         {
+            Run("makeobjectxml", "item");
+            Run("makeobjectxml", "category");
             Run("wizard", "item");
+            Run("wizard", "-a", "category");
 
             foreach (string file in new[] {
                 "class/handler/Item.class.php", "forms/ItemFilterForm.class.php",
@@ -161,6 +166,25 @@ namespace cubson.Tests
                 Assert.True(File.Exists(ModulePath(file)), file);
             }
             Assert.Contains("'news_item_delete.html'", Read("xoops_version.php"));
+
+            Assert.Contains("#cubson::entity_assign('category')", Read("actions/ItemEditAction.class.php"));
+            Assert.DoesNotContain("#cubson::", Read("admin/actions/CategoryEditAction.class.php"));
+            Assert.Contains("create('filter', \"list_item\")", Read("actions/ItemListAction.class.php"));
+            Assert.Contains("<field property=\"category_id\" depends=\"required,objectExist\">", Read(".xml/item_edit.xml"));
+            Assert.DoesNotContain("objectExist", Read("admin/.xml/category_edit.xml"));
+            Assert.Contains("addMessage('maxlength', _MD_NEWS_ERROR_MAXLENGTH, _MD_NEWS_LANG_SUMMARY, '64')", Read("forms/ItemEditForm.class.php"));
+
+            // Every catalog constant that a generated file reads is defined in its catalog.
+            Dictionary<string, string> catalogs = new Dictionary<string, string> {
+                { "MD", Read("language/english/main.php") }, { "AD", Read("language/english/admin.php") }, { "MI", Read("language/english/modinfo.php") } };
+            foreach (string file in Directory.GetFiles(ModulePath(""), "*.*", SearchOption.AllDirectories)) {
+                if (file.Contains("language")) {
+                    continue;
+                }
+                foreach (Match constant in Regex.Matches(File.ReadAllText(file), "_(MD|AD|MI)_NEWS_[A-Z0-9_]+")) {
+                    Assert.True(catalogs[constant.Groups[1].Value].Contains("define('" + constant.Value + "'"), file + ": " + constant.Value);
+                }
+            }
         }
 
         [Fact]

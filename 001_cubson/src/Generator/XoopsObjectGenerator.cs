@@ -63,9 +63,7 @@ namespace cubson.Generator
 
             foreach (SimpleObjectField field in model.Fields)
             {
-                // This flag is inverted from Required: a required field emits "false" and an
-                // optional one emits "true" as the last initVar argument.
-                string required = field.Required ? "false" : "true";
+                string required = field.Required ? "true" : "false";
                 switch (field.Type)
                 {
                     case "bool":

@@ -101,11 +101,11 @@ namespace cubson.Generator.Action
 			viewInputMethod.AppendCode("#cubson::lazy_load('{name}', $this->mObject);");
 			viewInputMethod.AppendCode("$render->setAttribute('object', $this->mObject);");
 
-			// Each collection property adds an entity_assign macro so the edit view can show the
-			// related entities.
+			// Each many-to-one property adds an entity_assign macro so the edit view can fill the
+			// select of the related entities.
 			foreach(Property property in mModel.Properties)
 			{
-				if (property.Type != PropertyType.ONE_TO_MANY)
+				if (property.Type != PropertyType.MANY_TO_ONE)
 				{
 					continue;
 				}

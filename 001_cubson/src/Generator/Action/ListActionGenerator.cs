@@ -39,7 +39,7 @@ namespace cubson.Generator.Action
             handlerMethod.AppendCode("return $handler;");
 
             MethodTemplate filterMethod = new MethodTemplate(actionClass, AccessLevel.PROTECTED, true, "_getFilterForm", "");
-            string filterEntityName = mModel.Name;
+            string filterEntityName = "list_" + mModel.Name;
             // Admin lists use an entity name prefixed with "admin." so the asset manager creates
             // the admin filter form.
             if (IsAdmin)

@@ -98,11 +98,11 @@ namespace cubson.Generator.Project
 			MethodTemplate getDefaultView = new MethodTemplate(cls, false, "getDefaultView", "");
 			// The base returns the "none" view from both the default and execute paths, so an
 			// action that overrides neither renders nothing.
-			getDefaultView.AppendCode("return {Dirname}_FRAME_VIEW_NONE;");
+			getDefaultView.AppendCode("return {DIRNAME}_FRAME_VIEW_NONE;");
 
 			// executeメソッド
 			MethodTemplate execute = new MethodTemplate(cls, false, "execute", "");
-			execute.AppendCode("return {Dirname}_FRAME_VIEW_NONE;");
+			execute.AppendCode("return {DIRNAME}_FRAME_VIEW_NONE;");
 
 			// executeViewSuccessメソッド
 			cls.AddMethod(new MethodTemplate(AccessLevel.PUBLIC, false, "executeViewSuccess", "&$render"));

@@ -56,9 +56,8 @@ namespace cubson.Generator.Project
             MethodTemplate startup = new MethodTemplate(cls, AccessLevel.PUBLIC, false, "startup", "");
             startup.AppendCode("parent::startup();");
             startup.AppendBreak();
-            // The delegate name is built from the lowercased dirname, unlike the exception
-            // delegates below, which use the {Dirname} placeholder.
-            startup.AppendCode("XCube_DelegateUtils::call('Module." + mDirname.ToLower() + ".Event.GetAssetManager', new XCube_Ref($this->mAssetManager));");
+            // The delegate name uses the dirname as given, the name that AssetPreload registers.
+            startup.AppendCode("XCube_DelegateUtils::call('Module.{dirname}.Event.GetAssetManager', new XCube_Ref($this->mAssetManager));");
             startup.AppendBreak();
             startup.AppendCode("$root =& XCube_Root::getSingleton();");
             // Registers execute with the controller's execute delegate, so dispatch runs later in

@@ -27,10 +27,10 @@ namespace cubson.Generator.Template
 				mFile.AppendCode("<div class=\"adminnavi\">");
 				mFile.AppendCode("  <a href=\"./index.php\"><{$smarty.const._MI_{DIRNAME}_LANG_{DIRNAME}}></a>");
 				mFile.AppendCode("  &raquo;&raquo; <a href=\"./index.php?action={Name}List\"><{$smarty.const._MI_{DIRNAME}_LANG_{NAME}_LIST}></a>");
-				mFile.AppendCode("  &raquo;&raquo; <{$smarty.const._MD_{DIRNAME}_LANG_{NAME}_DELETE}>");
+				mFile.AppendCode("  &raquo;&raquo; <{$smarty.const._AD_{DIRNAME}_LANG_{NAME}_DELETE}>");
 				mFile.AppendCode("</div>");
 				mFile.AppendCode("");
-				mFile.AppendCode("  <h3><{$smarty.const._MD_{DIRNAME}_LANG_{NAME}_DELETE}></h3>");
+				mFile.AppendCode("  <h3><{$smarty.const._AD_{DIRNAME}_LANG_{NAME}_DELETE}></h3>");
 				mFile.AppendCode("");
 				// The -i and -a flags passed to addlang differ between the list label and the
 				// delete label; only the flags are shown here, not what they mean.
@@ -53,7 +53,13 @@ namespace cubson.Generator.Template
 			string t = null;
 
 			mFile.AppendCode("    <tr>");
-			mFile.AppendCode("      <th colspan=\"2\"><{$smarty.const._MD_{DIRNAME}_LANG_{NAME}_DELETE}></th>");
+			if (this.IsAdmin) {
+				mFile.AppendCode("      <th colspan=\"2\"><{$smarty.const._AD_{DIRNAME}_LANG_{NAME}_DELETE}></th>");
+			}
+			else {
+				mFile.AppendCode("      <th colspan=\"2\"><{$smarty.const._MD_{DIRNAME}_LANG_{NAME}_DELETE}></th>");
+				cubson.Cubson.Run("addlang lang " + this.ucfirst(this.mModel.Name) + "_delete");
+			}
 			mFile.AppendCode("    </tr>");
 
 			foreach (ZendeNo.ExtoolsD.Object.Field field in this.mModel.Fields) {

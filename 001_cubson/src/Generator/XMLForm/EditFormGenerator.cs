@@ -102,10 +102,11 @@ namespace cubson.Generator.XMLForm
                 
                 Property objectProperty = null;
 
-                // If several properties share the field's key, the last one wins.
+                // Only a many-to-one property names the table the field must exist in; if
+                // several share the field's key, the last one wins.
                 foreach (Property objProperty in this.mModel.Properties)
                 {
-                    if (objProperty.Key == field.Name)
+                    if (objProperty.Type == PropertyType.MANY_TO_ONE && objProperty.Key == field.Name)
                     {
                         objectProperty = objProperty;
 
@@ -135,20 +136,9 @@ namespace cubson.Generator.XMLForm
                             {
                                 fieldLines.Add("			<arg0 key=\"const._MD_{DIRNAME}_LANG_" + field.Name.ToUpper() + "\" />");
                             }
-                            fieldLines.Add("			<msg name=\"objectExist\" key=\"const._MD_{DIRNAME}_ERROR_OBJECT_EXIST\" />");
+                            fieldLines.Add("			<msg name=\"objectExist\" key=\"const._MD_{DIRNAME}_ERROR_OBJECTEXIST\" />");
                             fieldLines.Add("			<var name=\"handler\" value=\"" + objectProperty.EntityName + "\" />");
                             fieldLines.Add("			<var name=\"module\" value=\"{dirname}\" />");
-
-                            if (this.IsAdmin)
-                            {
-                                // Admin forms register object_exist in the admin catalog, others
-                                // in the main catalog.
-                                Cubson.Run("addlang -a error object_exist");
-                            }
-                            else
-                            {
-                                Cubson.Run("addlang error object_exist");
-                            }
                         }
                         fieldLines.Add("		</field>");
                     }
@@ -176,6 +166,10 @@ namespace cubson.Generator.XMLForm
 					}
 
 					if(depends.maxlength) {
+                        if (!depends.required)
+                        {
+                            fieldLines.Add("			<arg0 key=\"const._MD_{DIRNAME}_LANG_" + field.Name.ToUpper() + "\" />");
+                        }
 						fieldLines.Add("			<arg1 name=\"maxlength\" key=\"${var:maxlength}\" />");
                         fieldLines.Add("			<msg name=\"maxlength\" key=\"const._MD_{DIRNAME}_ERROR_MAXLENGTH\" />");
                         // Example: a field of Length 64 yields value="64", shown through
@@ -185,11 +179,7 @@ namespace cubson.Generator.XMLForm
 
                     if (objectProperty != null)
                     {
-                        if (!depends.required)
-                        {
-                            fieldLines.Add("			<arg0 key=\"const._MD_{DIRNAME}_LANG_" + field.Name.ToUpper() + "\" />");
-                        }
-                        fieldLines.Add("			<msg name=\"objectExist\" key=\"const._MD_{DIRNAME}_ERROR_OBJECT_EXIST\" />");
+                        fieldLines.Add("			<msg name=\"objectExist\" key=\"const._MD_{DIRNAME}_ERROR_OBJECTEXIST\" />");
                         fieldLines.Add("			<var name=\"handler\" value=\"" + objectProperty.EntityName + "\" />");
                     }
 
@@ -228,7 +218,7 @@ namespace cubson.Generator.XMLForm
                         {
                             fieldLines.Add("			<arg0 key=\"const._MD_{DIRNAME}_LANG_" + field.Name.ToUpper() + "\" />");
                         }
-                        fieldLines.Add("			<msg name=\"objectExist\" key=\"const._MD_{DIRNAME}_ERROR_OBJECT_EXIST\" />");
+                        fieldLines.Add("			<msg name=\"objectExist\" key=\"const._MD_{DIRNAME}_ERROR_OBJECTEXIST\" />");
                         fieldLines.Add("			<var name=\"handler\" value=\"" + objectProperty.EntityName + "\" />");
                     }
                     fieldLines.Add("		</field>");
@@ -281,7 +271,7 @@ namespace cubson.Generator.XMLForm
 
         /// <summary>
         /// At most two rules are returned, and required combined with maxlength wins: required plus
-        /// maxlength plus objectExsist returns "required,maxlength" only. A field with no rule
+        /// maxlength plus objectExist returns "required,maxlength" only. A field with no rule
         /// gives an empty string.
         /// </summary>
         public override string ToString()
@@ -293,12 +283,12 @@ namespace cubson.Generator.XMLForm
 
             if (this.required && this.objectExsist)
             {
-                return "required,objectExsist";
+                return "required,objectExist";
             }
 
             if (this.required) return "required";
             if (this.maxlength) return "maxlength";
-            if (this.objectExsist) return "objectExsist";
+            if (this.objectExsist) return "objectExist";
             return "";
         }
     }
