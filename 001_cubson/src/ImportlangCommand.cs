@@ -115,7 +115,7 @@ namespace cubson
             {
                 // FileNotFoundException is caught here, but other errors such as a missing
                 // directory can still escape.
-                reader = new XmlTextReader(fileName);
+                reader = new XmlTextReader(File.OpenRead(fileName));
             }
             catch (FileNotFoundException)
             {

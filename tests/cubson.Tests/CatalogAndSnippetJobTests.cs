@@ -18,6 +18,10 @@ namespace cubson.Tests
         public void ExportLangThenImportLangCarriesEditedTexts()
         {
             Run("addlang", "-a", "lang", "title");
+            File.WriteAllText(ModulePath("language/english/main.php"),
+                Read("language/english/main.php").Replace("{0} is an incorrect email address.", "A & B <b>{0}</b>"));
+            File.WriteAllText(ModulePath("language/japanese/main.php"),
+                ReadEucJp("language/japanese/main.php").Replace("{0}は不正なメールアドレスです", "{0}は<b>&</b>です"), Encoding.GetEncoding("EUC-JP"));
             Run("exportlang");
             string xml = Read("language/language.xml");
             Assert.Contains("<catalog type=\"modinfo\">", xml);
@@ -28,8 +32,14 @@ namespace cubson.Tests
             Run("importlang");
 
             Assert.Contains("define('_MD_NEWS_ERROR_REQUIRED', \"{0}を入力して下さい\");", ReadEucJp("language/japanese/main.php"));
+            Assert.Contains("define('_MD_NEWS_ERROR_EMAIL', \"{0}は<b>&</b>です\");", ReadEucJp("language/japanese/main.php"));
+            Assert.Contains("define('_MD_NEWS_ERROR_EMAIL', \"A & B <b>{0}</b>\");", Read("language/english/main.php"));
             Assert.Contains("_AD_NEWS_LANG_TITLE", Read("language/english/admin.php"));
             Assert.False(File.Exists(ModulePath("language/english/block.php")));
+
+            string output = Run("importlang", "nosuch.xml");
+            Assert.Contains("nosuch.xml ... 見つかりません:", output);
+            Assert.DoesNotContain("Exception", output);
         }
 
         [Fact]
@@ -74,14 +84,20 @@ namespace cubson.Tests
             Run("makeobjectxml", "item");
             Run("makeaction", "list", "item");
             Run("maketemplate", "edit", "item");
+            File.AppendAllText(ModulePath("templates/news_item_edit.html"),
+                "#cubson::html_checkbox_array(ids, 'category', $categoryArr)\n#cubson::html_options('nosuch', $arr, 1)\n");
 
             Run("code-snippet");
 
             string action = Read("actions/ItemListAction.class.php");
             Assert.Contains("// cubson::lazy_load_array('item', $this->mObjects);", action);
             Assert.Contains("\t\tforeach (array_keys($this->mObjects) as $key) {\n\t\t\t$this->mObjects[$key]->loadCategory();", action.Replace("\r\n", "\n"));
-            Assert.Contains("<{xoops_optionsArray from=$categoryArr label=name value=category_id default=$actionForm->get('category_id')}>",
-                Read("templates/news_item_edit.html"));
+            string template = Read("templates/news_item_edit.html");
+            Assert.Contains("<{xoops_optionsArray from=$categoryArr label=name value=category_id default=$actionForm->get('category_id')}>", template);
+            Assert.Contains("<{xoops_input type=checkbox name=ids key=$child->get('category_id')}><{$child->getShow('name')}>", template);
+            // A marker that gives no code, here one naming an unknown entity, stays once as it was.
+            Assert.Equal(1, template.Split(new[] { "cubson::html_options('nosuch'" }, System.StringSplitOptions.None).Length - 1);
+            Assert.Contains("\n#cubson::html_options('nosuch', $arr, 1)", template.Replace("\r\n", "\n"));
         }
 
         [Fact]
@@ -108,7 +124,9 @@ namespace cubson.Tests
             Run("updateprofile", "vp2003", "news.phpproj");
 
             string profile = ReadEucJp("news.phpproj");
-            Assert.Contains("xoops_version.php\"\n    {\n    \"ProjRelPath\" = \"T\"\n    }", profile.Replace("\r\n", "\n"));
+            Assert.Contains("\n    \"xoops_version.php\"\n    {\n    \"ProjRelPath\" = \"T\"\n    }", profile.Replace("\r\n", "\n"));
+            Assert.Contains("\n    \"admin/menu.php\"\n", profile.Replace("\r\n", "\n"));
+            Assert.DoesNotContain(Root, profile);
             Assert.Contains("\"UserReference\" = \"..\\\\..\\\\mainfile.php\"", profile);
             Assert.DoesNotContain("old", profile);
             Assert.EndsWith("}\n\"End\"\n", profile.Replace("\r\n", "\n"));

@@ -81,7 +81,7 @@ namespace cubson.Snippet {
                 String prefix = XoopsUtils.ParseMainFile(mainfile_path, "XOOPS_DB_PREFIX");
                 parser = new MySQLParser(prefix, ModuleName, name);
             }
-            return parser.Parse(null);
+            return parser.Parse(new Logger());
         }
     }
 }

@@ -42,13 +42,13 @@ namespace cubson.Snippet
                     source.Add("<{foreach item=child from=" + mParams[2] + "}>");
                     // The key is the model's first primary key and the label comes from the
                     // model's label field.
-                    source.Add("\t<{xoops_input type=checkbox name=" + mParams[0] + " key=\"$child->get('" + model.PrimaryKeys[0] + "')}><{$child->getShow('" + model.GetLabelField().Name + "')}>");
+                    source.Add("\t<{xoops_input type=checkbox name=" + mParams[0] + " key=$child->get('" + model.PrimaryKeys[0] + "')}><{$child->getShow('" + model.GetLabelField().Name + "')}>");
                     source.Add("<{/foreach}>");
                 }
                 else if (mParams.Length == 4)
                 {
                     source.Add("<{foreach item=child from=" + mParams[2] + "}>");
-                    source.Add("\t<{xoops_input type=checkbox name=" + mParams[0] + " key=\"$child->get('" + model.PrimaryKeys[0] + "') default=" + mParams[3] + "}><{$child->getShow('" + model.GetLabelField().Name + "')}>");
+                    source.Add("\t<{xoops_input type=checkbox name=" + mParams[0] + " key=$child->get('" + model.PrimaryKeys[0] + "') default=" + mParams[3] + "}><{$child->getShow('" + model.GetLabelField().Name + "')}>");
                     source.Add("<{/foreach}>");
                 }
 

@@ -85,16 +85,16 @@ namespace cubson.Snippet
                         snippet.XoopsRootPath = mXoopsRootPath;
                         snippet.ModuleName = mModuleName;
 
-                        // Comment out
-                        if (!Remove)
-                        {
-                            dest.Add(operationCommentOut(line));
-                        }
-
                         // Execute the code
                         string[] codes = snippet.getCodes();
                         if (codes != null && codes.Length > 0)
                         {
+                            // Comment out
+                            if (!Remove)
+                            {
+                                dest.Add(operationCommentOut(line));
+                            }
+
                             foreach (string code in codes)
                             {
                                 dest.Add(indent + code);

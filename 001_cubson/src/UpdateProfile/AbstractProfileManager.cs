@@ -93,9 +93,16 @@ namespace cubson.UpdateProfile
             sr.Close();
             fs.Close();
 
-            // The scan always starts at the root path, even outside root mode, so mFileList holds
-            // files of the whole installation.
-            ParseDirectory(mXoopsRootPath);
+            // Root mode scans the whole installation; otherwise only the module's folder, written
+            // as WriteFileList strips it.
+            if (RootMode)
+            {
+                ParseDirectory(mXoopsRootPath);
+            }
+            else
+            {
+                ParseDirectory(mXoopsRootPath + "\\modules\\" + mModuleName);
+            }
             return true;
         }
 

@@ -107,9 +107,9 @@ namespace cubson.UpdateProfile
             }
 
             // '\'で終わってなければ '\'をつける。
-            if (!rootPath.EndsWith("\\"))
+            if (!rootPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                rootPath = rootPath + "\\";
+                rootPath = rootPath + Path.DirectorySeparatorChar;
             }
 
             // Reversing the list in place flips its order on every call, so a second save in one
