@@ -81,6 +81,7 @@ namespace cubson.Tests
         [Fact]
         public void MakeObjectReadsTheTableWithoutMapping()
         {
+            Sql("ALTER TABLE xoops_news_item ADD status enum('draft','live') NOT NULL default 'draft'");
             Run("makeobject", "item");
 
             string handler = Read("class/handler/Item.class.php");

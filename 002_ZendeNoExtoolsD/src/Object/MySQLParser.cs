@@ -201,7 +201,7 @@ namespace ZendeNo.ExtoolsD.Object
 
 		/// <summary>
 		/// Returns the first number inside the parentheses: "decimal(10,2)" gives 10, "int(11)"
-		/// gives 11, "text" gives 0.
+		/// gives 11, "text" and "enum('a','b')" give 0.
 		/// </summary>
 		private uint parseLength(string str)
 		{
@@ -216,7 +216,9 @@ namespace ZendeNo.ExtoolsD.Object
 
 				string num = str.Substring (openParenthesisPos + 1, endPos - openParenthesisPos - 1);
 
-				return uint.Parse(num);
+				uint length;
+				uint.TryParse(num, out length);
+				return length;
 			}
 
 			return 0;
