@@ -122,7 +122,7 @@ namespace cubson
 
         private void doFile(string path)
         {
-            FileStream fs = new FileStream(path, FileMode.Open);
+            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs);
 
             while (!sr.EndOfStream)

@@ -106,8 +106,8 @@ namespace cubson {
         }
 
         public bool run(string args) {
-            // Splitting on single spaces yields empty arguments when spaces repeat.
-            return run(args.Split(' '));
+            // Repeated spaces separate arguments the same as one space.
+            return run(args.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         public bool run(string[] args) {

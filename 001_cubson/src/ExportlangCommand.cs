@@ -61,9 +61,7 @@ namespace cubson
 				return false;
 			}
 
-			this.execute();
-
-			return true;
+			return this.execute();
 		}
 
 		private bool execute()

@@ -48,7 +48,7 @@ namespace ZendeNo.ExtoolsD
 
 			FileStream fs = null;
 			try {
-				fs = new FileStream(filepath, FileMode.Open);
+				fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
 			}
 			catch (FileNotFoundException) {
 				return ret;
@@ -66,10 +66,10 @@ namespace ZendeNo.ExtoolsD
 				int idx = line.IndexOf("define('XOOPS_DB_PREFIX', '");
 				if (idx >= 0) {
 					string buf = line.Substring(idx);
-					int idx2 = buf.IndexOf("');");
 					int prelen = "define('XOOPS_DB_PREFIX', '".Length;
-					// Example: define('XOOPS_DB_PREFIX', 'xoops'); yields "xoops". Without "');"
-					// after the prefix, idx2 is -1 and Substring throws.
+					int idx2 = buf.IndexOf("'", prelen);
+					// Example: define('XOOPS_DB_PREFIX', 'xoops'); yields "xoops", whatever follows
+					// the closing quote. Without a closing quote, idx2 is -1 and Substring throws.
 					ret["XOOPS_DB_PREFIX"] = buf.Substring(prelen, (idx2-prelen));
 				}
 			}

@@ -18,8 +18,9 @@ namespace cubson.Tests
         public void ExportLangThenImportLangCarriesEditedTexts()
         {
             Run("addlang", "-a", "lang", "title");
+            // A define split over two lines is passed over.
             File.WriteAllText(ModulePath("language/english/main.php"),
-                Read("language/english/main.php").Replace("{0} is an incorrect email address.", "A & B <b>{0}</b>"));
+                Read("language/english/main.php").Replace("{0} is an incorrect email address.", "A & B <b>{0}</b>").Replace("?>", "define(\n'_MD_NEWS_LANG_SPLIT', \"x\");\n?>"));
             File.WriteAllText(ModulePath("language/japanese/main.php"),
                 ReadEucJp("language/japanese/main.php").Replace("{0}は不正なメールアドレスです", "{0}は<b>&</b>です"), Encoding.GetEncoding("EUC-JP"));
             Run("exportlang");
@@ -27,13 +28,14 @@ namespace cubson.Tests
             Assert.Contains("<catalog type=\"modinfo\">", xml);
             Assert.Contains("<catalog type=\"block\" />", xml);
             Assert.Contains("<trans lang=\"japanese\">{0}は必ず入力して下さい</trans>", xml);
-            File.WriteAllText(ModulePath("language/language.xml"), xml.Replace("{0}は必ず入力して下さい", "{0}を入力して下さい"));
+            File.WriteAllText(ModulePath("language/language.xml"), xml.Replace("{0}は必ず入力して下さい", "{0}を入力して下さい").Replace("Are you sure to delete?", "Delete \"{0}\" for $5?"));
 
             Run("importlang");
 
             Assert.Contains("define('_MD_NEWS_ERROR_REQUIRED', \"{0}を入力して下さい\");", ReadEucJp("language/japanese/main.php"));
             Assert.Contains("define('_MD_NEWS_ERROR_EMAIL', \"{0}は<b>&</b>です\");", ReadEucJp("language/japanese/main.php"));
             Assert.Contains("define('_MD_NEWS_ERROR_EMAIL', \"A & B <b>{0}</b>\");", Read("language/english/main.php"));
+            Assert.Contains("define('_MD_NEWS_MESSAGE_CONFIRM_DELETE', \"Delete \\\"{0}\\\" for \\$5?\");", Read("language/english/main.php"));
             Assert.Contains("_AD_NEWS_LANG_TITLE", Read("language/english/admin.php"));
             Assert.False(File.Exists(ModulePath("language/english/block.php")));
 
@@ -84,6 +86,7 @@ namespace cubson.Tests
             Run("makeobjectxml", "item");
             Run("makeaction", "list", "item");
             Run("maketemplate", "edit", "item");
+            File.AppendAllText(ModulePath("actions/ItemListAction.class.php"), "#cubson::array_walk_method(array_slice($this->mObjects, 0, 2), 'load')\n");
             File.AppendAllText(ModulePath("templates/news_item_edit.html"),
                 "#cubson::html_checkbox_array(ids, 'category', $categoryArr)\n#cubson::html_options('nosuch', $arr, 1)\n");
 
@@ -92,6 +95,8 @@ namespace cubson.Tests
             string action = Read("actions/ItemListAction.class.php");
             Assert.Contains("// cubson::lazy_load_array('item', $this->mObjects);", action);
             Assert.Contains("\t\tforeach (array_keys($this->mObjects) as $key) {\n\t\t\t$this->mObjects[$key]->loadCategory();", action.Replace("\r\n", "\n"));
+            // A comma inside a nested call stays in its parameter.
+            Assert.Contains("foreach (array_keys(array_slice($this->mObjects, 0, 2)) as $key) {", action);
             string template = Read("templates/news_item_edit.html");
             Assert.Contains("<{xoops_optionsArray from=$categoryArr label=name value=category_id default=$actionForm->get('category_id')}>", template);
             Assert.Contains("<{xoops_input type=checkbox name=ids key=$child->get('category_id')}><{$child->getShow('name')}>", template);

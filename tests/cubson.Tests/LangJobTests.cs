@@ -47,6 +47,27 @@ namespace cubson.Tests
         }
 
         [Fact]
+        public void AddLangKeepsWhatTheCatalogHolds()
+        {
+            File.WriteAllText(ModulePath("language/english/main.php"), Read("language/english/main.php").Replace("?>",
+                "define('_MD_NEWS_LANG_QUOTE', 'Say \"hi\" to $name, it\\'s');\ndefine(\n'_MD_NEWS_LANG_SPLIT', \"x\");\n?>"));
+
+            Run("addlang", "lang", "title");
+
+            string main = Read("language/english/main.php");
+            Assert.Contains("define('_MD_NEWS_LANG_QUOTE', \"Say \\\"hi\\\" to \\$name, it's\");", main);
+            Assert.Contains("_MD_NEWS_LANG_TITLE", main);
+
+            // A dirname with an underscore: the messages saved before are read back.
+            Run("makeproject", "my_news");
+            Run("addlang", "lang", "alpha");
+            Run("addlang", "lang", "beta");
+            string myNews = File.ReadAllText(Path.Combine(Root, "modules", "my_news", "language", "english", "main.php"));
+            Assert.Contains("define('_MD_MY_NEWS_LANG_ALPHA', \"ALPHA\");", myNews);
+            Assert.Contains("define('_MD_MY_NEWS_ERROR_REQUIRED', \"{0} is required.\");", myNews);
+        }
+
+        [Fact]
         public void TwoSwitchesShowTheHelpAndChangeNothing()
         {
             string before = Read("language/english/main.php");
@@ -74,6 +95,15 @@ namespace cubson.Tests
 
             Assert.Contains("cubson> ", output);
             Assert.Contains("_MD_NEWS_LANG_HELLO", Read("language/english/main.php"));
+
+            // The end of the input leaves the prompt as exit does.
+            Console.SetIn(new StringReader("addlang lang bye\n"));
+            try {
+                Run();
+            } finally {
+                Console.SetIn(old);
+            }
+            Assert.Contains("_MD_NEWS_LANG_BYE", Read("language/english/main.php"));
         }
     }
 }

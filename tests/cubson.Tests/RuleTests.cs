@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using Xunit;
 using ZendeNo.ExtoolsD;
+using ZendeNo.ExtoolsD.CUIFramework;
+using ZendeNo.ExtoolsD.Language;
 
 namespace cubson.Tests
 {
@@ -53,6 +55,36 @@ namespace cubson.Tests
             logger.AddError("shown");
 
             Assert.Equal(new[] { "shown" }, logger.Messages);
+        }
+
+        private class OptionCommand : CUICommand
+        {
+            public string Seen;
+            public OptionCommand() { SetOptionNames("name"); SetMaxParamNumber(1); }
+            public override bool IsPrecondition() { return true; }
+            protected override bool EnableRunCommand() { return true; }
+            protected override string[] GetHelp() { return new string[0]; }
+            protected override void RunCommand() { Seen = GetOptionValue("name") + "|" + string.Join(",", Parameters); }
+        }
+
+        [Fact]
+        public void AnOptionTakesOneValueAndTheNextArgumentIsAParameter()
+        {
+            OptionCommand command = new OptionCommand();
+            command.SetLogger(new Logger());
+
+            command.Run(new[] { "-name", "news", "item" });
+
+            Assert.Equal("news|item", command.Seen);
+        }
+
+        [Fact]
+        public void ALanguageFileWithoutModuleRemovesWhatItAdded()
+        {
+            XoopsMainLanguageFile file = new XoopsMainLanguageFile("english");
+            file.AddMessage("lang", "title");
+
+            Assert.True(file.RemoveMessage("lang", "title"));
         }
     }
 }

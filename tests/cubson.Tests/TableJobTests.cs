@@ -6,6 +6,7 @@ using System.Xml;
 using Xunit;
 using ZendeNo.ExtoolsD;
 using ZendeNo.ExtoolsD.Mysql;
+using ZendeNo.ExtoolsD.Object;
 
 namespace cubson.Tests
 {
@@ -30,6 +31,9 @@ namespace cubson.Tests
         [Fact]
         public void CheckSetupIsGreen()
         {
+            Assert.Contains("All checks are green. Enjoy development!", Run("check-setup"));
+
+            File.WriteAllText(Path.Combine(Root, "mainfile.php"), "<?php\ndefine('XOOPS_DB_PREFIX', 'xoops' );\n");
             Assert.Contains("All checks are green. Enjoy development!", Run("check-setup"));
         }
 
@@ -151,6 +155,27 @@ namespace cubson.Tests
         }
 
         [Fact]
+        public void FormsCheckStringKeysAndRelations()
+        {
+            Sql("DROP TABLE IF EXISTS xoops_news_tag");
+            Sql("CREATE TABLE xoops_news_tag (tag_code varchar(16) primary key)");
+            Sql("ALTER TABLE xoops_news_item ADD tag_code varchar(16)");
+            Run("makeobjectxml", "item");
+
+            Run("makeformxml", "edit", "item");
+            Run("makeformxml", "delete", "tag");
+
+            Assert.Contains("<field property=\"tag_code\" depends=\"maxlength,objectExist\">", Read(".xml/item_edit.xml"));
+            Assert.Contains("<var name=\"maxlength\" value=\"16\" />", Read(".xml/tag_delete.xml"));
+            Assert.Contains("The pattern you specified is a wrong. See the help.", Run("makeformxml", "bogus", "item"));
+
+            // A form-property without a type gives no code.
+            File.WriteAllText(ModulePath(".xml/item_edit.xml"), Read(".xml/item_edit.xml").Replace("</form-bean>", "<form-property name=\"memo\" /></form-bean>"));
+            Run("makeform", "-l", "-u", "item_edit");
+            Assert.DoesNotContain("memo", Read("forms/ItemEditForm.class.php"));
+        }
+
+        [Fact]
         public void WizardRunsTheWholeChain()
         {
             Run("makeobjectxml", "item");
@@ -217,6 +242,18 @@ namespace cubson.Tests
             string[] tables = MySQLUtils.getTables();
             Assert.Contains("xoops_news_item", tables);
             Assert.Contains("xoops_news_category", tables);
+
+            MySQLTableParser missing = new MySQLTableParser("xoops", "news", "nosuch");
+            Assert.False(missing.Parse());
+            Assert.Contains("doesn't exist", missing.ErrorMessages[0]);
+
+            // Each call gives its connection back, so many calls in a row all succeed.
+            for (int i = 0; i < 300; i++) {
+                Assert.NotNull(MySQLUtils.getTables());
+                Assert.NotNull(MySQLParser.GetTables());
+                Assert.NotNull(new MySQLParser("xoops", "news", "item").Parse());
+                Assert.True(new MySQLTableParser("xoops", "news", "item").Parse());
+            }
         }
     }
 }

@@ -18,12 +18,12 @@ namespace cubson.Command
          this.Version = "1.0.0";
       }
       /// <summary>
-      /// A missing root path is logged as an error, but true is still returned, so RunCommand runs
-      /// anyway.
+      /// A missing root path is logged as an error and stops the run before RunCommand.
       /// </summary>
       public override bool IsPrecondition() {
          if (((MyCUI)mCui).HasXoopsRootPath() == false) {
             mLogger.AddError("XOOPS_ROOT_PATH ... [FAIL]");
+            return false;
          }
          return true;
       }

@@ -66,6 +66,11 @@ namespace cubson.Command
         {
             // ファイル生成
             IProjectGenerator generator = createGenerator(pattern, model, IsSwitch("a"));
+            if (generator == null)
+            {
+                mLogger.AddError("The pattern you specified is a wrong. See the help.");
+                return;
+            }
 
             // 生成
             generator.Generate(GetCUI().XoopsRootPath + "/modules/" + GetCUI().Dirname, mLogger);

@@ -173,7 +173,7 @@ namespace cubson.Snippet
                     {
                         nest--;
                     }
-                    else if (originalParam[index] == ',' || originalParam[index] == ')')
+                    else if (nest == 0 && (originalParam[index] == ',' || originalParam[index] == ')'))
                     {
                         dest.Add(originalParam.Substring(splitStart, index - splitStart).Trim());
                         splitStart = index + 1;

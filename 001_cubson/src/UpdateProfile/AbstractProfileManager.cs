@@ -139,8 +139,8 @@ namespace cubson.UpdateProfile
                 // フィルターされてるかチェック
                 foreach (string pattern in mDirectoryFilter)
                 {
-                    // EndsWith also matches names merely ending in a filter word, such as mycache.
-                    if (childdir.EndsWith(pattern))
+                    // The folder's own name must equal the filter word, so mycache is kept.
+                    if (Path.GetFileName(childdir) == pattern)
                     {
                         g = false;
                     }

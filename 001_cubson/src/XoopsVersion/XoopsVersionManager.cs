@@ -72,9 +72,10 @@ namespace cubson.XoopsVersion
          */
         public bool Load(string path)
         {
+            FileStream file = null;
             try
             {
-                FileStream file = new FileStream(path, FileMode.Open);
+                file = new FileStream(path, FileMode.Open);
                 StreamReader sr = new StreamReader(file);
 
                 while (!sr.EndOfStream)
@@ -88,6 +89,10 @@ namespace cubson.XoopsVersion
             }
             catch
             {
+                if (file != null)
+                {
+                    file.Close();
+                }
                 return false; // 失敗
             }
 
@@ -189,10 +194,13 @@ namespace cubson.XoopsVersion
          */
         public void AppendTable(string table)
         {
-            // Each call replaces the whole tables chunk with one entry, so only the last table
-            // appended stays.
-            string[] code = new string[] { "$modversion['tables'][] = \"" + table + "\";" };
-            build("tables", code);
+            // Each call adds one entry just before the closing marker, after the tables already
+            // listed.
+            int end = mBuf.FindIndex(delegate(string line) { return line.Trim().StartsWith("##[/cubson:tables]"); });
+            if (end >= 0)
+            {
+                mBuf.Insert(end, "$modversion['tables'][] = \"" + table + "\";");
+            }
         }
     }
 }

@@ -96,8 +96,11 @@ namespace ZendeNo.ExtoolsD.CUIFramework
 		{
 			Console.Write(Prompt);
 			
-			// ReadLine returns null at end of input, and Split would then throw.
+			// ReadLine returns null at end of input, which ends the prompt like exit.
 			string str = Console.ReadLine();
+			if (str == null) {
+				return false;
+			}
 			string[] cmds = str.Split(new char[]{' '});
 			
 			// Split always yields at least one element, so this is always true.

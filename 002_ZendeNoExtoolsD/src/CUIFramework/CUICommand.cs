@@ -198,7 +198,7 @@ namespace ZendeNo.ExtoolsD.CUIFramework
 		public void Run(string[] args)
 		{
 			// isOption stays true after an option flag, so the next plain argument becomes that
-			// option's value.
+			// option's value; the arguments after it are parameters again.
 			bool isOption = false;
 			string option = "";
 			for (int i=0; i<args.Length; i++) {
@@ -241,6 +241,7 @@ namespace ZendeNo.ExtoolsD.CUIFramework
 					if (isOption) {
 						// Repeating an option makes Dictionary.Add throw ArgumentException.
 						mOptions.Add(option, arg);
+						isOption = false;
 					} else {
 						mParameter.Add(arg);
 					}

@@ -25,7 +25,7 @@ namespace ZendeNo.ExtoolsD.Cunbit {
 
 			Type type = null;
 			try {
-				type = Type.GetType(className);
+				type = Type.GetType(typeof(CunbitFactory).Namespace + "." + className);
 			} catch (TypeLoadException) {
 				return cunbit;
 			}

@@ -20,10 +20,9 @@ namespace ZendeNo.ExtoolsD.Language {
 			get {
 				return getXMLValue();
 			}
-			// The setter stores the text as given, without unescaping it; setXMLValue is the
-			// method that unescapes.
+			// The setter unescapes the text, as setXMLValue does.
 			set {
-				Value = value;
+				setXMLValue(value);
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace ZendeNo.ExtoolsD.Language
 {
@@ -41,7 +42,7 @@ namespace ZendeNo.ExtoolsD.Language
 			FileStream fs = null;
 			try
 			{
-				fs = new FileStream(filename, FileMode.Open);
+				fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
 			}
 			catch
 			{
@@ -70,6 +71,11 @@ namespace ZendeNo.ExtoolsD.Language
 						string value;
 
 						name = getStringLiteral(line);
+						// A define whose name is not on this line is skipped.
+						if (name.Length == 0)
+						{
+							continue;
+						}
 						
 						// IndexOf finds the first occurrence of the name text; the +1 skips the
 						// closing quote.
@@ -123,9 +129,8 @@ namespace ZendeNo.ExtoolsD.Language
 		
 		public bool RemoveMessage(string type, string value)
 		{
-			// Always includes the module segment, so with an empty module name the key has a
-			// double underscore and differs from the one AddMessage builds.
-			string key = this.mPrefix + "_" + mModuleName.ToUpper() +
+			// Builds the same key as AddMessage, with the module segment only when there is one.
+			string key = this.mPrefix + (this.mModuleName.Length > 0 ? "_" + mModuleName.ToUpper() : "") +
 						 "_" + type.ToUpper() +
 						 "_" + value.ToUpper();
 			return this.mMessages.Remove(new Message(key, value));
@@ -170,12 +175,17 @@ namespace ZendeNo.ExtoolsD.Language
 		
 		/// <summary>
 		/// The first character is taken as the quote. Backslash skips the next character, and
-		/// escapes are kept as written. An unterminated literal returns "". An empty string throws.
+		/// escapes are kept as written, but for \' in a single-quoted literal, which gives '. An
+		/// unterminated literal or an empty string returns "".
 		/// </summary>
 		private string getStringLiteral(string str)
 		{
 			string name = "";
 			str = this.trim(str);
+			if (str.Length == 0)
+			{
+				return name;
+			}
 			string literalChar = str.Substring(0, 1);
 
 			int i;
@@ -195,6 +205,10 @@ namespace ZendeNo.ExtoolsD.Language
 			if (startEndPos != -1)
 			{
 				name = str.Substring (1, startEndPos-1);
+				if (literalChar == "'")
+				{
+					name = name.Replace("\\'", "'");
+				}
 			}
 			return name;
 		}
@@ -240,9 +254,9 @@ namespace ZendeNo.ExtoolsD.Language
 
 			foreach (Message msg in msgs)
 			{
-				// Values are written inside double quotes without escaping, so PHP interpolates
-				// any $ in them.
-				sw.WriteLine("define('" + msg.Key + "', \"" + msg.Value + "\");");
+				// Values are written inside double quotes; a " or $ that is not escaped yet gets a
+				// backslash, so PHP neither ends the string there nor interpolates.
+				sw.WriteLine("define('" + msg.Key + "', \"" + Regex.Replace(msg.Value, @"(?<!\\)((?:\\\\)*)([""$])", "$1\\$2") + "\");");
 			}
 
 			sw.WriteLine("");

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using ZendeNo.ExtoolsD.MessageCatalog;
 using ZendeNo.ExtoolsD.SourceTemplate;
 
@@ -138,9 +139,10 @@ namespace ZendeNo.ExtoolsD.Legacy
 					}
 					
 					// Example: prefix "_MD", dirname "news", type "btn" and name "ok" give
-					// define('_MD_NEWS_BTN_OK', "...").
+					// define('_MD_NEWS_BTN_OK', "..."). A " or $ that is not escaped yet gets a
+					// backslash, so PHP neither ends the string there nor interpolates.
 					f.AppendCode(
-						"define('"+mPrefix.ToUpper()+"_"+mDirname.ToUpper()+"_"+msg.Type.ToUpper()+"_"+msg.Name.ToUpper()+"', \""+trans+"\");");
+						"define('"+mPrefix.ToUpper()+"_"+mDirname.ToUpper()+"_"+msg.Type.ToUpper()+"_"+msg.Name.ToUpper()+"', \""+Regex.Replace(trans, @"(?<!\\)((?:\\\\)*)([""$])", "$1\\$2")+"\");");
 				}
 				
 				// A failure to create the folder is logged and the save is still attempted.
@@ -216,6 +218,7 @@ namespace ZendeNo.ExtoolsD.Legacy
 						sr = new StreamReader(fs);
 						logger.AddError(e.Message);
 					} else {
+						fs.Close();
 						throw e;
 					}
 				}
@@ -234,6 +237,10 @@ namespace ZendeNo.ExtoolsD.Legacy
 					if (line.StartsWith("(")) {
 						line = trim(line.Substring(1));
 						string message = getStringLiteral(line);
+						// A define whose name is not on this line is skipped.
+						if (message.Length == 0) {
+							continue;
+						}
 						int index = line.IndexOf(message);
 						// Skips past the name and its closing quote; the +1 relies on the quote
 						// directly following the name.
@@ -246,17 +253,19 @@ namespace ZendeNo.ExtoolsD.Legacy
 							string[] parts = message.Split(nl);
 							// Example: "_MD_NEWS_BTN_OK" splits into "", "MD", "NEWS", "BTN",
 							// "OK"; the leading empty part is why "_"+parts[1] is compared with
-							// the prefix. Parts from index 4 on are rejoined with underscores, so
-							// names may contain them.
-							if (parts.Length >= 5 && "_"+parts[1] == mPrefix.ToUpper() && parts[2] == mDirname.ToUpper()) {
+							// the prefix. The dirname takes as many parts as it has, d, and the
+							// parts after the type are rejoined with underscores, so names may
+							// contain them.
+							int d = mDirname.Split(nl).Length;
+							if (parts.Length >= 4 + d && "_"+parts[1] == mPrefix.ToUpper() && string.Join("_", parts, 2, d) == mDirname.ToUpper()) {
 								string name = "";
-								for (int i = 4; i < parts.Length; i++) {
+								for (int i = 3 + d; i < parts.Length; i++) {
 									if (name.Length > 0) {
 										name += "_";
 									}
 									name += parts[i];
 								}
-								Message msg = AddMessage(parts[3], name);
+								Message msg = AddMessage(parts[2 + d], name);
 								msg.SetTranslation(langName, translation);
 							}
 						}
@@ -271,14 +280,18 @@ namespace ZendeNo.ExtoolsD.Legacy
 		
 		/// <summary>
 		/// Returns the text between the opening quote, single or double, and its matching close,
-		/// skipping backslash-escaped characters. Escapes are kept as written. An unterminated
-		/// literal gives the empty string; empty input throws at Substring.
+		/// skipping backslash-escaped characters. Escapes are kept as written, but for \' in a
+		/// single-quoted literal, which gives '. An unterminated literal or empty input gives the
+		/// empty string.
 		/// </summary>
 		private string getStringLiteral(string str)
 		{
 			string ret = "";
 			
 			str = trim(str);
+			if (str.Length == 0) {
+				return ret;
+			}
 			string token = str.Substring(0,1);
 			int index = -1;
 			for (int i = 1; i < str.Length; i++) {
@@ -294,6 +307,9 @@ namespace ZendeNo.ExtoolsD.Legacy
 
 			if (index != -1) {
 				ret = str.Substring(1,index-1);
+				if (token == "'") {
+					ret = ret.Replace("\\'", "'");
+				}
 			}
 
 			return ret;

@@ -67,6 +67,7 @@ namespace ZendeNo.ExtoolsD.Mysql
 			}
 			catch
 			{
+				odbcConnect.Close();
 				throw new Exception(String.Format(Messages.CanNotParse, Messages.Database));
 			}
 
@@ -75,6 +76,7 @@ namespace ZendeNo.ExtoolsD.Mysql
 				// SHOW TABLES returns one column, which holds the table name.
 				result.Add(rslt.GetValue(0).ToString());
 			}
+			rslt.Close();
 
 			return result.ToArray();
 		}
@@ -154,8 +156,10 @@ namespace ZendeNo.ExtoolsD.Mysql
 			{
 				mResult = odbcCommand.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				addErrorMessage(e.Message);
+				odbcConnect.Close();
 				return false;
 			}
 
@@ -163,6 +167,7 @@ namespace ZendeNo.ExtoolsD.Mysql
 			{
 				mDataModel.AppendAttribute(getField());
 			}
+			mResult.Close();
 
 			// An existing table with no fields and an empty result are both reported as false.
 			return mDataModel.Attributes.Length > 0;

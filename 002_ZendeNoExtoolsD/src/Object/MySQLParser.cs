@@ -73,12 +73,13 @@ namespace ZendeNo.ExtoolsD.Object
 			
 			try
 			{
-				// CloseConnection closes the connection together with the reader. The reader
-				// itself is never closed here.
+				// CloseConnection closes the connection together with the reader, which is closed
+				// after the last row.
 				dr = command.ExecuteReader(CommandBehavior.CloseConnection);
 			}
 			catch (Exception e)
 			{
+				connection.Close();
 				if (logger != null)
 				{
 					logger.AddError(e.Message);
@@ -132,6 +133,7 @@ namespace ZendeNo.ExtoolsD.Object
 
 				model.AddField(field);
 			}
+			dr.Close();
 			
 			return model;
 		}
@@ -285,6 +287,7 @@ namespace ZendeNo.ExtoolsD.Object
 			}
 			catch (Exception e)
 			{
+				connection.Close();
 				log.AddError(e.Message);
 				return null;
 			}
@@ -293,6 +296,7 @@ namespace ZendeNo.ExtoolsD.Object
 			{
 				tables.Add(dr.GetValue(0).ToString());
 			}
+			dr.Close();
 
 			return tables.ToArray();
 		}

@@ -77,10 +77,10 @@ namespace ZendeNo.ExtoolsD.SourceTemplate
 				}
 			}
 			catch (Exception e) {
-				// With a logger, write errors are logged but the method still returns true; only a
-				// failure to open returns false.
+				// With a logger, write errors are logged and the method returns false.
 				if (logger != null) {
 					logger.AddError(e.Message);
+					return false;
 				}
 				else {
 					throw e;

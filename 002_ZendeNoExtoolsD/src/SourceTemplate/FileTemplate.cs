@@ -263,7 +263,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 		public bool Load(string filepath, Logger logger) {
 			FileStream st;
 			try {
-				st = new FileStream(filepath, FileMode.Open);
+				st = new FileStream(filepath, FileMode.Open, FileAccess.Read);
 			} catch (Exception e) {
 				if (logger != null) {
 					logger.AddError(e.Message);

@@ -43,11 +43,11 @@ namespace cubson.Command.Parsing
             }
             
             // テーブルエンティティを解析
-            MySQLParser parser = null;
+            // The last parameter names the table, as in CubsonParsingCommand.
+            MySQLParser parser = new MySQLParser(prefix, GetCUI().Dirname, this.Parameters[this.Parameters.Length - 1]);
 
             // ロガー
             Logger logger = new Logger();
-            // The parser variable is still null when Parse is called here.
             parser.Parse("xcube", logger);
             if (logger.IsError)
             {

@@ -184,7 +184,8 @@ namespace cubson.Generator.ActionForm
 			mType = parentNode.Attributes["type"].Value;
 			
 			foreach (XmlNode prop in parentNode.ChildNodes) {
-				if (prop.Name != "form-property") {
+				// A form-property without a type yields no code.
+				if (prop.Name != "form-property" || prop.Attributes["type"] == null) {
 					continue;	
 				}
 				

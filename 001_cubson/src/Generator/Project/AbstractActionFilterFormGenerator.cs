@@ -10,7 +10,7 @@ namespace cubson.Generator.Project
 	{
 		private bool IsAdmin;
 		
-		private AbstractActionFilterFormGenerator(DatabaseDataModel model, string dirname, bool isAdmin) : base(model, dirname)
+		public AbstractActionFilterFormGenerator(DatabaseDataModel model, string dirname, bool isAdmin) : base(model, dirname)
 		{
 			IsAdmin = isAdmin;
 		}
@@ -37,14 +37,14 @@ namespace cubson.Generator.Project
 			file.AppendBreak();
 			
 			// The first field is the default sort key, so a model with no fields throws here.
-			file.AppendCode("@define('{NAME}_SORT_KEY_DEFAULT', NAME_SORT_KEY_" + mModel.Fields[0].Name.ToUpper() + ");");
+			file.AppendCode("@define('{NAME}_SORT_KEY_DEFAULT', {NAME}_SORT_KEY_" + mModel.Fields[0].Name.ToUpper() + ");");
 
 			ClassTemplate cls = new ClassTemplate(ucfirst(mModel.Name) + "FilterForm", ucfirst(mDirname) + "_AbstractFilterForm");
 			cls.Namespace = mDirname;
 			cls.AddProperty("mSortKeys", "0");
 			
 				MethodTemplate construct = new MethodTemplate(cls, false, XoopsUtils.Ucfirst(mDirname) + "_" + XoopsUtils.Ucfirst(mModel.Name) + "FilterForm", "&$navi, &$handler");
-				construct.AppendCode("parent::{Dirname}_ActionFilterForm($navi, $handler);");
+				construct.AppendCode("parent::{Dirname}_AbstractFilterForm();");
 				construct.AppendBreak();
 				
 				construct.AppendCode("$this->mSortKeys = array(");

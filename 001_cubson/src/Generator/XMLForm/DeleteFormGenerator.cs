@@ -115,8 +115,7 @@ namespace cubson.Generator.XMLForm
                 {
                     fileTemplate.AppendCode("\t\t<form-property name=\"" + field.Name + "\" type=\"String\" />");
 
-                    // Only string keys also depend on maxlength, but no maxlength argument or
-                    // message is generated for them.
+                    // Only string keys also depend on maxlength, limited to the column's length.
                     depends.maxlength = true;
                     validateCodes.Add("\t\t<field property=\"" + field.Name + "\" depends=\"" + depends.ToString() + "\">");
 
@@ -128,6 +127,10 @@ namespace cubson.Generator.XMLForm
                         Cubson.Run("addlang lang " + field.Name);
                         Cubson.Run("addlang error required");
                     }
+                    validateCodes.Add("\t\t\t<arg1 name=\"maxlength\" key=\"${var:maxlength}\" />");
+                    validateCodes.Add("\t\t\t<msg name=\"maxlength\" key=\"const._MD_{DIRNAME}_ERROR_MAXLENGTH\" />");
+                    validateCodes.Add("\t\t\t<var name=\"maxlength\" value=\"" + field.Length + "\" />");
+                    Cubson.Run("addlang error maxlength");
 
                     validateCodes.Add("\t\t</field>");
                 }

@@ -166,6 +166,7 @@ namespace cubson.Generator.XMLForm
 					}
 
 					if(depends.maxlength) {
+                        Cubson.Run("addlang error maxlength");
                         if (!depends.required)
                         {
                             fieldLines.Add("			<arg0 key=\"const._MD_{DIRNAME}_LANG_" + field.Name.ToUpper() + "\" />");
@@ -270,15 +271,14 @@ namespace cubson.Generator.XMLForm
         public bool objectExsist = false;
 
         /// <summary>
-        /// At most two rules are returned, and required combined with maxlength wins: required plus
-        /// maxlength plus objectExist returns "required,maxlength" only. A field with no rule
-        /// gives an empty string.
+        /// Every rule that is set is listed, in the order required, maxlength, objectExist. A field
+        /// with no rule gives an empty string.
         /// </summary>
         public override string ToString()
         {
             if (this.required && this.maxlength)
             {
-                return "required,maxlength";
+                return "required,maxlength" + (this.objectExsist ? ",objectExist" : "");
             }
 
             if (this.required && this.objectExsist)
@@ -287,7 +287,7 @@ namespace cubson.Generator.XMLForm
             }
 
             if (this.required) return "required";
-            if (this.maxlength) return "maxlength";
+            if (this.maxlength) return "maxlength" + (this.objectExsist ? ",objectExist" : "");
             if (this.objectExsist) return "objectExist";
             return "";
         }
