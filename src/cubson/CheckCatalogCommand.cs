@@ -53,25 +53,25 @@ namespace cubson
 				// Only keys present in both the admin and main catalogues are reported, as
 				// Repetition when the texts match and as Difference otherwise.
 				foreach (string key in adminLang.getMessageNameList()) {
-					string originalContent = adminLang.getMessageValue(key);
+					string adminContent = adminLang.getMessageValue(key);
 					
-					if (originalContent == null) {
+					if (adminContent == null) {
 						continue;	
 					}
 					
-					string adminLangContent = mainLang.getMessageValue(key);
+					string mainContent = mainLang.getMessageValue(key);
 					
-					if (adminLangContent == null) {
+					if (mainContent == null) {
 						continue;	
 					}
 					
-					if (originalContent == adminLangContent) {
+					if (adminContent == mainContent) {
 						// Quotes are escaped with a backslash, not doubled, so strict CSV readers
 						// may misread these fields.
 						sw.WriteLine(string.Format("\"{0}\",\"{1}\",\"{2}\",\"\",\"{3}\"", 
 						                           key, 
 						                           lang,
-						                           originalContent.Replace("\"", "\\\""),
+						                           adminContent.Replace("\"", "\\\""),
 						                           CubStrings.Repetition)
 						             );
 					}
@@ -79,8 +79,8 @@ namespace cubson
 						sw.WriteLine(string.Format("\"{0}\",\"{1}\",\"{2}\",\"{3}\",\"{4}\"", 
 						                           key, 
 						                           lang,
-						                           originalContent.Replace("\"", "\\\""),
-						                           adminLangContent.Replace("\"", "\\\""),
+						                           adminContent.Replace("\"", "\\\""),
+						                           mainContent.Replace("\"", "\\\""),
 						                           CubStrings.Difference)
 						                           
 						            );			

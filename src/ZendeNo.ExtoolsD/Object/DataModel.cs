@@ -84,15 +84,15 @@ namespace ZendeNo.ExtoolsD.Object
 
 			foreach (Field field in this.Fields)
 			{
-				bool flag = false;
+				bool isPrimaryKey = false;
 				foreach (string primaryKey in this.PrimaryKeys)
 				{
 					if (field.Name == primaryKey)
 					{
-						flag = true;
+						isPrimaryKey = true;
 					}
 				}
-				if (!flag)
+				if (!isPrimaryKey)
 				{
 					return field;
 				}

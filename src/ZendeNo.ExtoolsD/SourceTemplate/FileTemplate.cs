@@ -201,7 +201,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 			}
 
 			// The headers of the classes are output before the classes
-			bool flag = false;
+			bool hasClassHeader = false;
 			foreach (ClassTemplate classTemplate in mClass) {
 				foreach (ITemplateRenderable line in classTemplate.Header) {
 					// Class headers are rendered without the filter, unlike the rest of the file.
@@ -209,11 +209,11 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 					line.Render();
 					foreach (string s in line.GetResult()) {
 						lines.Add(s);
-						flag = true;
+						hasClassHeader = true;
 					}
 				}
 			}
-			if (flag) {
+			if (hasClassHeader) {
 				lines.Add("");
 			}
 

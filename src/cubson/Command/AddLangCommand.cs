@@ -12,10 +12,10 @@ namespace cubson.Command
 	{
 		public AddLangCommand()
 		{
-			// Switches select the catalog: a for admin, i for install, b for block; none means the
+			// Switches select the catalog: a for admin, i for modinfo, b for block; none means the
 			// front catalog.
 			this.SetSwitchNames("a,i,b");
-			// Exactly two parameters are required: the message name, then its value.
+			// Exactly two parameters are required: the message type, then its name.
 			this.SetMinParamNumber(2u);
 			this.SetMaxParamNumber(2u);
 		}
@@ -40,10 +40,10 @@ namespace cubson.Command
 
 		protected override void RunCommand()
 		{
-			String paramName = this.Parameters[0];
-			String paramValue = this.Parameters[1];
+			String type = this.Parameters[0];
+			String name = this.Parameters[1];
 
-			MyCUI MyCUILegacy = (MyCUI) this.mCui;
+			MyCUI cui = (MyCUI) this.mCui;
 			LegacyMessageCollection.CatalogType catalogType = LegacyMessageCollection.CatalogType.MAIN;
 
 			// The switch checks run in the order a, b, i, but the validity check above already
@@ -61,8 +61,8 @@ namespace cubson.Command
 				catalogType = LegacyMessageCollection.CatalogType.MODINFO;
 			}
 
-			LegacyMessageCollection collection = LegacyMessageCollection.GetCollection(MyCUILegacy.XoopsRootPath, MyCUILegacy.Dirname, catalogType, mLogger);
-			collection.AddMessage(paramName, paramValue);
+			LegacyMessageCollection collection = LegacyMessageCollection.GetCollection(cui.XoopsRootPath, cui.Dirname, catalogType, mLogger);
+			collection.AddMessage(type, name);
 			// The message is added in memory first and written only when the catalog is saved.
 			collection.Save(mLogger);
 		}

@@ -35,10 +35,10 @@ namespace cubson.Command
 				xmlname = GetCUI().XoopsRootPath + "/modules/" + GetCUI().Dirname + "/.xml/" + Parameters[0] + ".xml";
 			}		
 				
-			XmlDocument mXML = new XmlDocument();
+			XmlDocument xml = new XmlDocument();
 			
 			try {
-				mXML.Load(xmlname);
+				xml.Load(xmlname);
 			}
 			catch (XmlException e) {
 				mLogger.AddError(CubStrings.Error_XMLFileFormat);
@@ -60,7 +60,7 @@ namespace cubson.Command
 			
 			generator = new cubson.Generator.ActionForm.ActionFormGenerator(
 							GetCUI().Dirname, 
-							mXML, 
+							xml, 
 							this.IsSwitch("a"),
 							this.IsSwitch("u"),
 							this.IsSwitch("l")

@@ -63,59 +63,59 @@ namespace cubson.Command
 
 			// Generators run in the order added, so each directory generator is placed before the
 			// generators that write files into it.
-			Generator.MakeprojectBatch generator = new Generator.MakeprojectBatch(((MyCUI)mCui).XoopsRootPath + "/modules/" + dirname);
-			generator.AddGenerator(new cubson.Generator.Project.IndexGenerator(false, dirname));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator(".xml"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator(".xml/data"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("actions"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("blocks"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("forms"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("templates"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("templates/blocks"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("sql"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("preload"));
-            generator.AddGenerator(new cubson.Generator.Project.AssetPreloadGenerator(dirname));
+			Generator.MakeprojectBatch batch = new Generator.MakeprojectBatch(((MyCUI)mCui).XoopsRootPath + "/modules/" + dirname);
+			batch.AddGenerator(new cubson.Generator.Project.IndexGenerator(false, dirname));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator(".xml"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator(".xml/data"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("actions"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("blocks"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("forms"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("templates"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("templates/blocks"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("sql"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("preload"));
+            batch.AddGenerator(new cubson.Generator.Project.AssetPreloadGenerator(dirname));
 
             // Add Language.
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("language"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("language"));
             // The english folder must exist before its help subfolder and the help generator that
             // fills it.
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("language/english"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("language/english/help"));
-            generator.AddGenerator(new cubson.Generator.Project.BasicHelpGenerator());
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("language/japanese"));
-			generator.AddGenerator(new cubson.Generator.Project.BasicMessageGenerator(((MyCUI)mCui).XoopsRootPath, dirname));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("language/english"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("language/english/help"));
+            batch.AddGenerator(new cubson.Generator.Project.BasicHelpGenerator());
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("language/japanese"));
+			batch.AddGenerator(new cubson.Generator.Project.BasicMessageGenerator(((MyCUI)mCui).XoopsRootPath, dirname));
 
             // Add xoops_version.php
-            generator.AddGenerator(new cubson.Generator.Project.XoopsVersionGenerator(dirname));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("images"));
-            generator.AddGenerator(new cubson.Generator.Project.BasicImageGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.XoopsVersionGenerator(dirname));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("images"));
+            batch.AddGenerator(new cubson.Generator.Project.BasicImageGenerator(dirname));
 
             // File Structure.
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("class"));
-			generator.AddGenerator(new Generator.GuardDirectoryGenerator("class/handler"));
-			generator.AddGenerator(new cubson.Generator.Project.ModuleGenerator(dirname));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("class"));
+			batch.AddGenerator(new Generator.GuardDirectoryGenerator("class/handler"));
+			batch.AddGenerator(new cubson.Generator.Project.ModuleGenerator(dirname));
 
             // Action class.
-            generator.AddGenerator(new cubson.Generator.Project.AbstractActionGenerator(dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AbstractListActionGenerator(dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AbstractEditActionGenerator(dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AbstractDeleteActionGenerator(dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AbstractViewActionGenerator(dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AbstractFilterFormGenerator(dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AssetManagerGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AbstractActionGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AbstractListActionGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AbstractEditActionGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AbstractDeleteActionGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AbstractViewActionGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AbstractFilterFormGenerator(dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AssetManagerGenerator(dirname));
 
             // Admin
-            generator.AddGenerator(new Generator.DirectoryGenerator("admin"));
-            generator.AddGenerator(new cubson.Generator.Project.IndexGenerator(true, dirname));
-            generator.AddGenerator(new cubson.Generator.Project.AdminMenuGenerator(dirname));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("admin/.xml"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("admin/actions"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("admin/class"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("admin/forms"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("admin/templates"));
-            generator.AddGenerator(new Generator.GuardDirectoryGenerator("admin/preload"));
-			generator.Generate(mLogger);
+            batch.AddGenerator(new Generator.DirectoryGenerator("admin"));
+            batch.AddGenerator(new cubson.Generator.Project.IndexGenerator(true, dirname));
+            batch.AddGenerator(new cubson.Generator.Project.AdminMenuGenerator(dirname));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("admin/.xml"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("admin/actions"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("admin/class"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("admin/forms"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("admin/templates"));
+            batch.AddGenerator(new Generator.GuardDirectoryGenerator("admin/preload"));
+			batch.Generate(mLogger);
 		}
     }
 }

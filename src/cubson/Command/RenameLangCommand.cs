@@ -34,10 +34,10 @@ namespace cubson.Command
 
         protected override void RunCommand()
         {
-            string oldName = this.Parameters[0];
-            string oldMessage = this.Parameters[1];
-            string newName = this.Parameters[2];
-            string newMessage = this.Parameters[3];
+            string oldType = this.Parameters[0];
+            string oldName = this.Parameters[1];
+            string newType = this.Parameters[2];
+            string newName = this.Parameters[3];
 
             // With no switch the main catalog is edited.
             ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType catalogType = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.CatalogType.MAIN;
@@ -58,7 +58,7 @@ namespace cubson.Command
             ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection collection = ZendeNo.ExtoolsD.Legacy.LegacyMessageCollection.GetCollection(this.GetCUI().XoopsRootPath, this.GetCUI().Dirname, catalogType, mLogger);
             // All four parameters are required, so an old and a new value for both type and name
             // are always passed through.
-            collection.RenameMessage(oldName, oldMessage, newName, newMessage);
+            collection.RenameMessage(oldType, oldName, newType, newName);
             // Nothing is written back until Save runs, so a failed rename leaves the catalog file
             // unchanged.
             collection.Save(mLogger);

@@ -25,7 +25,7 @@ namespace cubson.Generator
             }
         }
 
-        private string getFileName()
+        private string getClassName()
         {
             if (!mIsAdmin) {
                 return ucfirst(mModel.Name) + "FilterForm";
@@ -67,7 +67,7 @@ namespace cubson.Generator
             // The admin variant only changes the class name; the file name and namespace are the
             // same as the public form.
             ClassTemplate cls_form = new ClassTemplate(
-                getFileName(),
+                getClassName(),
                 ucfirst(mDirname) + "_AbstractFilterForm"
             );
             cls_form.Namespace = mDirname;

@@ -88,8 +88,8 @@ namespace cubson.Generator
                     // possible parent; every other table of the same module that has a column with
                     // that name gets a one-to-many set.
                     if (model.PrimaryKeys[0].IndexOf("_") > 0 && mDirname!= null){
-                        String[] xxx = model.PrimaryKeys[0].Split('_');
-                        if (xxx.Length == 2){
+                        String[] keyParts = model.PrimaryKeys[0].Split('_');
+                        if (keyParts.Length == 2){
                             String[] allTables = MySQLParser.GetTables();
                             String prefix = mDBprefix.ToLower() + "_" + mDirname.ToLower()+"_";
                             foreach (String s in allTables){
@@ -106,15 +106,15 @@ namespace cubson.Generator
                                             if (f.Name == model.PrimaryKeys[0]){
                                                 XmlNode set = this.mDocument.CreateElement("set");
                                                 set.Attributes.Append(createAttribute("name", "m" + XoopsUtils.Ucfirst(pm.Name)));
-                                                XmlNode p2 = this.mDocument.CreateElement("key");
-                                                XmlNode cnode = this.mDocument.CreateElement("column");
-                                                cnode.Attributes.Append(createAttribute("name", f.Name));
-                                                p2.AppendChild(cnode);
-                                                set.AppendChild(p2);
+                                                XmlNode keyNode = this.mDocument.CreateElement("key");
+                                                XmlNode columnNode = this.mDocument.CreateElement("column");
+                                                columnNode.Attributes.Append(createAttribute("name", f.Name));
+                                                keyNode.AppendChild(columnNode);
+                                                set.AppendChild(keyNode);
                                                 {
-                                                    XmlNode ff = this.mDocument.CreateElement("one-to-many");
-                                                    ff.Attributes.Append(createAttribute("class", "Entity." + pm.Name));
-                                                    set.AppendChild(ff);
+                                                    XmlNode oneToManyNode = this.mDocument.CreateElement("one-to-many");
+                                                    oneToManyNode.Attributes.Append(createAttribute("class", "Entity." + pm.Name));
+                                                    set.AppendChild(oneToManyNode);
                                                 }
                                                 optionNodes.Add(set);
                                             }
@@ -157,16 +157,16 @@ namespace cubson.Generator
                         // table named by the part before the underscore exists and has exactly
                         // this column as its first primary key.
                         if (f.Name.IndexOf('_') > 0 && mDirname!=null){
-                            String[] ss = f.Name.Split('_');
-                            if (ss.Length == 2){
-                                MySQLParser p = new MySQLParser(mDBprefix, mDirname, ss[0]);
+                            String[] columnParts = f.Name.Split('_');
+                            if (columnParts.Length == 2){
+                                MySQLParser p = new MySQLParser(mDBprefix, mDirname, columnParts[0]);
                                 DatabaseDataModel pm = p.Parse();
                                 if (pm != null && pm.PrimaryKeys[0] == f.Name){
-                                    XmlNode mm = this.mDocument.CreateElement("many-to-one");
-                                    mm.Attributes.Append(createAttribute("name", "m"+ucfirst(ss[0])));
-                                    mm.Attributes.Append(createAttribute("column", f.Name));
-                                    mm.Attributes.Append(createAttribute("class", "Entity." + ss[0]));
-                                    optionNodes.Add(mm);
+                                    XmlNode manyToOneNode = this.mDocument.CreateElement("many-to-one");
+                                    manyToOneNode.Attributes.Append(createAttribute("name", "m"+ucfirst(columnParts[0])));
+                                    manyToOneNode.Attributes.Append(createAttribute("column", f.Name));
+                                    manyToOneNode.Attributes.Append(createAttribute("class", "Entity." + columnParts[0]));
+                                    optionNodes.Add(manyToOneNode);
                                 }
                             }
                         }
@@ -178,8 +178,8 @@ namespace cubson.Generator
                     // Relation nodes are appended after all properties, so id, properties and
                     // relations keep this order in the output.
                     if (optionNodes.Count > 0){
-                        foreach (XmlNode on in optionNodes)
-                            classNode.AppendChild(on);
+                        foreach (XmlNode node in optionNodes)
+                            classNode.AppendChild(node);
                     }
                 #endregion
             #endregion

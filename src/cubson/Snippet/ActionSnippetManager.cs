@@ -13,8 +13,8 @@ namespace cubson.Snippet
         public override void execute()
         {
             // Search the source file for Actions.
-            string[] acitonFiles = Directory.GetFiles(mXoopsRootPath + "/modules/" + mModuleName + getAdmin() + "/actions/", "*.php");
-            foreach (string path in acitonFiles)
+            string[] actionFiles = Directory.GetFiles(mXoopsRootPath + "/modules/" + mModuleName + getAdmin() + "/actions/", "*.php");
+            foreach (string path in actionFiles)
             {
                 executeSnippet(path);
             }

@@ -46,20 +46,20 @@ namespace cubson.Snippet
             lines.Add("$" + dataName + "Arr =& $" + dataName + "Handler->getObjects(null, 0, 0, true);");
 
             if (model != null) {
-                bool flag = false;
+                bool hasLazyProperty = false;
                 if (model.Properties.Length > 0) {
                     // Lazy loading is on by default; only a second parameter of exactly "false"
                     // turns it off.
                     if (this.mParams.Length == 1 || (this.mParams.Length == 2 && this.mParams[1] != "false")) {
                         foreach (Property prop in model.Properties) {
                             if (prop.Lazy == true) {
-                                flag = true;
+                                hasLazyProperty = true;
                                 break;
                             }
                         }
                     }
                 }
-                if (flag == true) {
+                if (hasLazyProperty == true) {
                     // Keys are iterated so each array element is changed in place.
                     lines.Add("foreach (array_keys($" + dataName + "Arr) as $key) {");
                     foreach (Property prop in model.Properties) {

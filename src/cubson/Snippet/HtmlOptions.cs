@@ -32,7 +32,7 @@ namespace cubson.Snippet
         protected override String[] execute()
         {
             // HTML文字列配列を初期化
-            List<string> h = new List<string>();
+            List<string> html = new List<string>();
 
             ZendeNo.ExtoolsD.Object.DatabaseDataModel model = null;
 
@@ -49,21 +49,21 @@ namespace cubson.Snippet
                 {
                     // The value uses only the first primary key, so composite keys lose their
                     // other columns.
-                    h.Add("<{xoops_optionsArray from=" + mParams[1]
+                    html.Add("<{xoops_optionsArray from=" + mParams[1]
                     + " label=" + model.GetLabelField().Name
                     + " value=" + model.PrimaryKeys[0] + "}>"
                     );
                 }
                 else if (mParams.Length == 3)
                 {
-                    h.Add("<{xoops_optionsArray from=" + mParams[1]
+                    html.Add("<{xoops_optionsArray from=" + mParams[1]
                     + " label=" + model.GetLabelField().Name
                     + " value=" + model.PrimaryKeys[0]
                     + " default=" + mParams[2] + "}>"
                     );
                 }
 
-                return h.ToArray();
+                return html.ToArray();
             }
 
             return null;

@@ -31,32 +31,32 @@ namespace cubson.Snippet
             List<string> ret = new List<string>();
             DatabaseDataModel dbDataModel = null;
 
-            string dataModelPath = getString(mParams[0]);
+            string dataModelName = getString(mParams[0]);
             
-            if (dataModelPath != null)
+            if (dataModelName != null)
             {
-                dbDataModel = getDataModel(dataModelPath);
+                dbDataModel = getDataModel(dataModelName);
             }
 
             if (dbDataModel != null)
             {
-                List<string> lazyPropertyNames = new List<string>();
+                List<string> loadCalls = new List<string>();
                 foreach (Property prop in dbDataModel.Properties)
                 {
                     if (prop.Lazy)
                     {
                         // For example, with array $objs and property body, this builds
                         // "$objs[$key]->loadBody();".
-                        lazyPropertyNames.Add(mParams[1] + "[$key]" + "->load" + XoopsUtils.Ucfirst(prop.EntityName) + "();");
+                        loadCalls.Add(mParams[1] + "[$key]" + "->load" + XoopsUtils.Ucfirst(prop.EntityName) + "();");
                     }
                 }
 
                 // Returns null when the model cannot be found or has no lazy properties, so an
                 // empty loop is never emitted.
-                if (lazyPropertyNames.Count > 0)
+                if (loadCalls.Count > 0)
                 {
                     ret.Add("foreach (array_keys(" + mParams[1] + ") as $key) {");
-                    foreach (string name in lazyPropertyNames)
+                    foreach (string name in loadCalls)
                     {
                         ret.Add("\t" + name);
                     }

@@ -33,16 +33,16 @@ namespace cubson.Snippet
         protected void executeSnippet(string path)
         {
             // Open source file.
-            FileStream reader = null;
-            StreamReader stream = null;
+            FileStream file = null;
+            StreamReader reader = null;
             try
             {
                 // A file that cannot be opened is skipped silently, so one locked file does not
                 // stop the rest.
-                reader = new FileStream(path, FileMode.Open);
+                file = new FileStream(path, FileMode.Open);
                 // Files are read and rewritten as EUC-JP, so the encoding of other bytes stays as
                 // it was.
-                stream = new StreamReader(reader, Encoding.GetEncoding("EUC-JP"));
+                reader = new StreamReader(file, Encoding.GetEncoding("EUC-JP"));
             }
             catch
             {
@@ -53,12 +53,12 @@ namespace cubson.Snippet
             List<string> dest = new List<string>();
 
             // Load source file.
-            while (!stream.EndOfStream)
+            while (!reader.EndOfStream)
             {
-                source.Add(stream.ReadLine());
+                source.Add(reader.ReadLine());
             }
-            stream.Close();
             reader.Close();
+            file.Close();
 
             bool needOverWrite = false;
             foreach (string line in source)
@@ -121,14 +121,14 @@ namespace cubson.Snippet
             if (needOverWrite)
             {
                 // Save the overwrite file.
-                reader = new FileStream(path, FileMode.Create);
-                StreamWriter writer = new StreamWriter(reader, Encoding.GetEncoding("EUC-JP"));
+                file = new FileStream(path, FileMode.Create);
+                StreamWriter writer = new StreamWriter(file, Encoding.GetEncoding("EUC-JP"));
                 foreach (string code in dest)
                 {
                     writer.WriteLine(code);
                 }
                 writer.Close();
-                reader.Close();
+                file.Close();
             }
         }
 

@@ -135,17 +135,17 @@ namespace cubson.UpdateProfile
             }
             foreach (string childdir in dirs)
             {
-                bool g = true;
+                bool isTarget = true;
                 // フィルターされてるかチェック
                 foreach (string pattern in mDirectoryFilter)
                 {
                     // The folder's own name must equal the filter word, so mycache is kept.
                     if (Path.GetFileName(childdir) == pattern)
                     {
-                        g = false;
+                        isTarget = false;
                     }
                 }
-                if (g)
+                if (isTarget)
                 {
                     ParseDirectory(childdir);
                 }

@@ -100,11 +100,11 @@ namespace cubson.XoopsVersion
             // Lines count only after the opening marker and up to the closing one. With no opening
             // marker nothing is read, and with no closing marker reading runs to the end of the
             // file.
-            bool mInChunk = false;
+            bool inChunk = false;
 
             foreach (string line in lines)
             {
-                if (mInChunk)
+                if (inChunk)
                 {
                     if (line.Trim().StartsWith("##[/cubson:templates]"))
                     {
@@ -136,7 +136,7 @@ namespace cubson.XoopsVersion
                 {
                     if (line.Trim().StartsWith("##[cubson:templates]"))
                     {
-                        mInChunk = true;
+                        inChunk = true;
                     }
                 }
             }

@@ -58,12 +58,12 @@ namespace cubson.Command.Parsing
         /**
          * パーサを作成
          */
-        private IDatabaseParser createParser(string prefix, string mModuleName, string tableName)
+        private IDatabaseParser createParser(string prefix, string moduleName, string tableName)
         {   
             try
             {
                 // XMLマッピング定義が存在しているかどうか
-                string map = GetCUI().XoopsRootPath + "/modules/" + mModuleName + "/.xml/data/" + tableName + ".cbs.xml";
+                string map = GetCUI().XoopsRootPath + "/modules/" + moduleName + "/.xml/data/" + tableName + ".cbs.xml";
                 // A mapping file at .xml/data/<table>.cbs.xml takes precedence over reading the
                 // database schema.
                 if (System.IO.File.Exists(map))
@@ -77,7 +77,7 @@ namespace cubson.Command.Parsing
 
             // データベーススキーマを解析
             // テーブルエンティティを解析 > parser
-            return new MySQLParser(prefix, mModuleName, tableName);
+            return new MySQLParser(prefix, moduleName, tableName);
         }
     }
 }

@@ -35,62 +35,62 @@ namespace cubson.Generator.Action
 			mFile.AddClass(action);
 
 			// 主キー取得
-			MethodTemplate method = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_getId", "");
+			MethodTemplate getIdMethod = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_getId", "");
 			// Only the first primary key is read, lower-cased, from the request; a model with an
 			// empty key list would throw here.
-			method.AppendCode("return xoops_getrequest('" + this.mModel.PrimaryKeys[0].ToLower() + "');");
+			getIdMethod.AppendCode("return xoops_getrequest('" + this.mModel.PrimaryKeys[0].ToLower() + "');");
 
 			// ハンドラ取得
-			MethodTemplate method2 = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_getHandler", "");
-			method2.AppendCode("$handler =& $this->mAsset->load('handler', \"{name}\");");
-			method2.AppendCode("return $handler;");
+			MethodTemplate getHandlerMethod = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_getHandler", "");
+			getHandlerMethod.AppendCode("$handler =& $this->mAsset->load('handler', \"{name}\");");
+			getHandlerMethod.AppendCode("return $handler;");
 
 			// アクションフォーム取得
-			MethodTemplate method3 = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_setupActionForm", "");
+			MethodTemplate setupActionFormMethod = new MethodTemplate(action, AccessLevel.PROTECTED, true, "_setupActionForm", "");
 			// Form asset name is "delete_" plus the model name; admin actions get an "admin."
 			// prefix so the asset manager picks the admin form.
 			String actionName = "delete_" + this.mModel.Name;
 			if(this.IsAdmin)
 			{
 				actionName = "admin." + actionName;
-				method3.AppendCode("// $this->mActionForm =& new {Dirname}_Admin_{Name}DeleteForm();");
+				setupActionFormMethod.AppendCode("// $this->mActionForm =& new {Dirname}_Admin_{Name}DeleteForm();");
 			}
 			else
 			{
-				method3.AppendCode("// $this->mActionForm =& new {Dirname}_{Name}DeleteForm();");
+				setupActionFormMethod.AppendCode("// $this->mActionForm =& new {Dirname}_{Name}DeleteForm();");
 			}
-			method3.AppendCode("$this->mActionForm =& $this->mAsset->create('form', \"" + actionName + "\");");
-			method3.AppendCode("$this->mActionForm->prepare();");
+			setupActionFormMethod.AppendCode("$this->mActionForm =& $this->mAsset->create('form', \"" + actionName + "\");");
+			setupActionFormMethod.AppendCode("$this->mActionForm->prepare();");
 
 			// viewDefault
-			MethodTemplate method4 = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewInput", "&$render");
+			MethodTemplate viewInputMethod = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewInput", "&$render");
 			if(this.IsAdmin)
 			{
 				// Admin templates carry no dirname prefix, while front templates are prefixed with
 				// the module dirname.
-				method4.AppendCode("$render->setTemplateName(\"{_name_}_delete.html\");");
+				viewInputMethod.AppendCode("$render->setTemplateName(\"{_name_}_delete.html\");");
 			}
 			else
 			{
-				method4.AppendCode("$render->setTemplateName(\"{_dirname_}_{_name_}_delete.html\");");
+				viewInputMethod.AppendCode("$render->setTemplateName(\"{_dirname_}_{_name_}_delete.html\");");
 			}
-			method4.AppendCode("$render->setAttribute('actionForm', $this->mActionForm);");
-			method4.AppendCode("#cubson::lazy_load('{name}', $this->mObject);");
-			method4.AppendCode("$render->setAttribute('object', $this->mObject);");
+			viewInputMethod.AppendCode("$render->setAttribute('actionForm', $this->mActionForm);");
+			viewInputMethod.AppendCode("#cubson::lazy_load('{name}', $this->mObject);");
+			viewInputMethod.AppendCode("$render->setAttribute('object', $this->mObject);");
 
 			// viewForward
-			MethodTemplate method5 = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewSuccess", "&$render");
+			MethodTemplate viewSuccessMethod = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewSuccess", "&$render");
 			// Success and cancel both forward to the model's list action; only the error view
 			// redirects with a message after a one-second delay.
-			method5.AppendCode("$this->mRoot->mController->executeForward(\"./index.php?action={Name}List\");");
+			viewSuccessMethod.AppendCode("$this->mRoot->mController->executeForward(\"./index.php?action={Name}List\");");
 
 			// viewError
-			MethodTemplate method6 = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewError", "&$render");
-			method6.AppendCode("$this->mRoot->mController->executeRedirect(\"./index.php?action={Name}List\", 1, _MD_{DIRNAME}_ERROR_DBUPDATE_FAILED);");
+			MethodTemplate viewErrorMethod = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewError", "&$render");
+			viewErrorMethod.AppendCode("$this->mRoot->mController->executeRedirect(\"./index.php?action={Name}List\", 1, _MD_{DIRNAME}_ERROR_DBUPDATE_FAILED);");
 
 			// viewCancel
-			MethodTemplate method7 = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewCancel", "&$render");
-			method7.AppendCode("$this->mRoot->mController->executeForward(\"./index.php?action={Name}List\");");
+			MethodTemplate viewCancelMethod = new MethodTemplate(action, AccessLevel.PUBLIC, false, "executeViewCancel", "&$render");
+			viewCancelMethod.AppendCode("$this->mRoot->mController->executeForward(\"./index.php?action={Name}List\");");
 		}
 	}
 }

@@ -58,23 +58,23 @@ namespace cubson.Generator.Action
             MethodTemplate baseUrlMethod = new MethodTemplate(actionClass, AccessLevel.PROTECTED, false, "_getBaseUrl", "");
             baseUrlMethod.AppendCode("return \"./index.php?action={Name}List\";");
 
-            MethodTemplate addMethod = new MethodTemplate(actionClass, AccessLevel.PUBLIC, false, "executeViewIndex", "&$render");
+            MethodTemplate viewIndexMethod = new MethodTemplate(actionClass, AccessLevel.PUBLIC, false, "executeViewIndex", "&$render");
             if (IsAdmin)
             {
                 // Admin templates are named without the dirname prefix; user-side templates carry
                 // it.
-                addMethod.AppendCode("$render->setTemplateName(\"{_name_}_list.html\");");
+                viewIndexMethod.AppendCode("$render->setTemplateName(\"{_name_}_list.html\");");
             }
             else
             {
-                addMethod.AppendCode("$render->setTemplateName(\"{_dirname_}_{_name_}_list.html\");");
+                viewIndexMethod.AppendCode("$render->setTemplateName(\"{_dirname_}_{_name_}_list.html\");");
             }
 
             // This emits a macro marker, not finished code; a later macro-expansion run replaces
             // it with lazy-load calls.
-            addMethod.AppendCode("#cubson::lazy_load_array('{name}', $this->mObjects);");
-            addMethod.AppendCode("$render->setAttribute('objects', $this->mObjects);");
-            addMethod.AppendCode("$render->setAttribute('pageNavi', $this->mFilter->mNavi);");
+            viewIndexMethod.AppendCode("#cubson::lazy_load_array('{name}', $this->mObjects);");
+            viewIndexMethod.AppendCode("$render->setAttribute('objects', $this->mObjects);");
+            viewIndexMethod.AppendCode("$render->setAttribute('pageNavi', $this->mFilter->mNavi);");
         }
 
         protected override void DoSuccess(Logger logger)

@@ -8,16 +8,16 @@ namespace cubson.Generator.Project
 {
 	class AbstractActionFilterFormGenerator : ModelParsingGenerator
 	{
-		private bool IsAdmin;
+		private bool mIsAdmin;
 		
 		public AbstractActionFilterFormGenerator(DatabaseDataModel model, string dirname, bool isAdmin) : base(model, dirname)
 		{
-			IsAdmin = isAdmin;
+			mIsAdmin = isAdmin;
 		}
 		
 		public override string GetDirectory()
 		{
-			if (!IsAdmin) {
+			if (!mIsAdmin) {
 				return "forms";	
 			}
 			

@@ -63,178 +63,178 @@ namespace cubson.Generator.Project {
 		private MethodTemplate create() {
 			// Generated create() leaves $instance null so user code can fill it first; only when
 			// it stays null does _fallbackCreate run, and the result, even null, is cached.
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PUBLIC, true, "create", "$type, $name" );
-			cls.AppendCode( "$instance = null;" );
-			cls.AppendBreak();
-			cls.AppendCode( "// TODO:Insert your creation code." );
-			cls.AppendBreak();
-			cls.AppendCode( "// fallback" );
-			cls.AppendCode( "if ($instance === null) {" );
-			cls.AppendCode( "	$instance =& $this->_fallbackCreate($type, $name);" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
+			MethodTemplate method = new MethodTemplate( AccessLevel.PUBLIC, true, "create", "$type, $name" );
+			method.AppendCode( "$instance = null;" );
+			method.AppendBreak();
+			method.AppendCode( "// TODO:Insert your creation code." );
+			method.AppendBreak();
+			method.AppendCode( "// fallback" );
+			method.AppendCode( "if ($instance === null) {" );
+			method.AppendCode( "	$instance =& $this->_fallbackCreate($type, $name);" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
 			// Caching by reference under [$type][$name] lets load() return this same object on
 			// later calls.
-			cls.AppendCode( "$this->_mCache[$type][$name] =& $instance;" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $instance;" );
- 		return cls;
+			method.AppendCode( "$this->_mCache[$type][$name] =& $instance;" );
+			method.AppendBreak();
+			method.AppendCode( "return $instance;" );
+ 		return method;
 		}
 
 		private MethodTemplate fallbackCreate() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_fallbackCreate", "$type, $name" );
+			MethodTemplate method = new MethodTemplate( AccessLevel.PRIVATE, true, "_fallbackCreate", "$type, $name" );
 			// An explicit mAssetList entry wins over the naming rules; 'absPath' is used as is,
 			// otherwise 'path' is taken relative to the module directory.
-			cls.AppendCode( "if (isset($this->mAssetList[$type][$name])) {" );
-			cls.AppendCode( "	$className = $this->mAssetList[$type][$name]['class'];" );
-			cls.AppendCode( "	if (isset($this->mAssetList[$type][$name]['absPath'])) {" );
-			cls.AppendCode( "		$filePath = $this->mAssetList[$type][$name]['absPath'];" );
-			cls.AppendCode( "	}" );
-			cls.AppendCode( "	else {" );
-			cls.AppendCode( "		$filePath = XOOPS_MODULE_PATH . \"/\" . $this->mDirname . \"/\" . $this->mAssetList[$type][$name]['path'];" );
-			cls.AppendCode( "	}" );
-			cls.AppendCode( "	" );
-			cls.AppendCode( "	$instance =& $this->_createInstance($className, $filePath);" );
-			cls.AppendCode( "}" );
-			cls.AppendCode( "else {" );
+			method.AppendCode( "if (isset($this->mAssetList[$type][$name])) {" );
+			method.AppendCode( "	$className = $this->mAssetList[$type][$name]['class'];" );
+			method.AppendCode( "	if (isset($this->mAssetList[$type][$name]['absPath'])) {" );
+			method.AppendCode( "		$filePath = $this->mAssetList[$type][$name]['absPath'];" );
+			method.AppendCode( "	}" );
+			method.AppendCode( "	else {" );
+			method.AppendCode( "		$filePath = XOOPS_MODULE_PATH . \"/\" . $this->mDirname . \"/\" . $this->mAssetList[$type][$name]['path'];" );
+			method.AppendCode( "	}" );
+			method.AppendCode( "	" );
+			method.AppendCode( "	$instance =& $this->_createInstance($className, $filePath);" );
+			method.AppendCode( "}" );
+			method.AppendCode( "else {" );
 			// Types other than filter, form and handler with no mAssetList entry leave $instance
 			// unset, so the method returns null.
-			cls.AppendCode( "	switch ($type) {" );
-			cls.AppendCode( "		case \"filter\":" );
-			cls.AppendCode( "			$instance =& $this->_createFilter($name);" );
-			cls.AppendCode( "			break;" );
-			cls.AppendCode( "		case \"form\":" );
-			cls.AppendCode( "			$instance =& $this->_createActionForm($name);" );
-			cls.AppendCode( "			break;" );
-			cls.AppendCode( "		case \"handler\":" );
-			cls.AppendCode( "			$instance =& $this->_createHandler($name);" );
-			cls.AppendCode( "			break;" );
-			cls.AppendCode( "	}" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $instance;" );
-			return cls;
+			method.AppendCode( "	switch ($type) {" );
+			method.AppendCode( "		case \"filter\":" );
+			method.AppendCode( "			$instance =& $this->_createFilter($name);" );
+			method.AppendCode( "			break;" );
+			method.AppendCode( "		case \"form\":" );
+			method.AppendCode( "			$instance =& $this->_createActionForm($name);" );
+			method.AppendCode( "			break;" );
+			method.AppendCode( "		case \"handler\":" );
+			method.AppendCode( "			$instance =& $this->_createHandler($name);" );
+			method.AppendCode( "			break;" );
+			method.AppendCode( "	}" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "return $instance;" );
+			return method;
 		}
 
 		private MethodTemplate load() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PUBLIC, true, "load", "$type, $name" );
+			MethodTemplate method = new MethodTemplate( AccessLevel.PUBLIC, true, "load", "$type, $name" );
 			// isset() is false for a cached null, so a failed lookup is retried through create()
 			// on every load().
-			cls.AppendCode( "if (isset($this->_mCache[$type][$name])) {" );
-			cls.AppendCode( "	return $this->_mCache[$type][$name];" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $this->create($type, $name);" );
-			return cls;
+			method.AppendCode( "if (isset($this->_mCache[$type][$name])) {" );
+			method.AppendCode( "	return $this->_mCache[$type][$name];" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "return $this->create($type, $name);" );
+			return method;
 		}
 
 		private MethodTemplate createHandler() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createHandler", "$name" );
-			cls.AppendCode( "return xoops_getmodulehandler($name, $this->mDirname);" );
-			return cls;
+			MethodTemplate method = new MethodTemplate( AccessLevel.PRIVATE, true, "_createHandler", "$name" );
+			method.AppendCode( "return xoops_getmodulehandler($name, $this->mDirname);" );
+			return method;
 		}
 
 		private MethodTemplate createFilter() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createFilter", "$name" );
-			cls.AppendCode( "$entity = $name;" );
-			cls.AppendCode( "$isAdmin = false;" );
-			cls.AppendCode( "$adminToken = \"\";" );
-			cls.AppendBreak();
+			MethodTemplate method = new MethodTemplate( AccessLevel.PRIVATE, true, "_createFilter", "$name" );
+			method.AppendCode( "$entity = $name;" );
+			method.AppendCode( "$isAdmin = false;" );
+			method.AppendCode( "$adminToken = \"\";" );
+			method.AppendBreak();
 			// A name like "admin.user_edit" is split into the admin flag and the entity
 			// "user_edit"; the pattern allows only letters and underscores after "admin.".
-			cls.AppendCode( "if (preg_match(\"/^admin\\.([a-z\\_]+)$/i\", $name, $matches)) {" );
-			cls.AppendCode( "	$entity = $matches[1];" );
-			cls.AppendCode( "	$isAdmin = true;" );
-			cls.AppendCode( "	$adminToken = \"Admin_\";" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
+			method.AppendCode( "if (preg_match(\"/^admin\\.([a-z\\_]+)$/i\", $name, $matches)) {" );
+			method.AppendCode( "	$entity = $matches[1];" );
+			method.AppendCode( "	$isAdmin = true;" );
+			method.AppendCode( "	$adminToken = \"Admin_\";" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
 			// Splits at the first underscore into mode and entity; a name without an underscore
 			// stays whole as the entity.
-			cls.AppendCode( "if (preg_match(\"/^([^\\_]+)\\_(.+)$/\", $entity, $matches)) {" );
-			cls.AppendCode( "	$mode = $matches[1];" );
-			cls.AppendCode( "	$entity = $matches[2];" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "$filePath = $this->_getBasePath($isAdmin) . \"/forms/\" . ucfirst($entity) . \"FilterForm.class.php\";" );
+			method.AppendCode( "if (preg_match(\"/^([^\\_]+)\\_(.+)$/\", $entity, $matches)) {" );
+			method.AppendCode( "	$mode = $matches[1];" );
+			method.AppendCode( "	$entity = $matches[2];" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "$filePath = $this->_getBasePath($isAdmin) . \"/forms/\" . ucfirst($entity) . \"FilterForm.class.php\";" );
 			// Example with dirname "news" and name "admin.list_article": class
 			// News_Admin_ArticleFilterForm, file news/admin/forms/ArticleFilterForm.class.php. The
 			// mode part is parsed but not used here.
-			cls.AppendCode( "$className = ucfirst($this->mDirname) . \"_${adminToken}\" . ucfirst($entity) . \"FilterForm\";" );
-			cls.AppendBreak();
-			cls.AppendCode( "$instance =& $this->_createInstance($className, $filePath);" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $instance;" );
-			return cls;
+			method.AppendCode( "$className = ucfirst($this->mDirname) . \"_${adminToken}\" . ucfirst($entity) . \"FilterForm\";" );
+			method.AppendBreak();
+			method.AppendCode( "$instance =& $this->_createInstance($className, $filePath);" );
+			method.AppendBreak();
+			method.AppendCode( "return $instance;" );
+			return method;
 		}
 
 		private MethodTemplate createActionForm() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createActionForm", "$name" );
-			cls.AppendCode( "$mode = \"\";" );
-			cls.AppendCode( "$entity = $name;" );
-			cls.AppendCode( "$isAdmin = false;" );
-			cls.AppendCode( "$adminToken = \"\";" );
-			cls.AppendBreak();
-			cls.AppendCode( "if (preg_match(\"/^admin\\.([a-z\\_]+)$/i\", $name, $matches)) {" );
-			cls.AppendCode( "	$entity = $matches[1];" );
-			cls.AppendCode( "	$isAdmin = true;" );
-			cls.AppendCode( "	$adminToken = \"Admin_\";" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "if (preg_match(\"/^([^\\_]+)\\_(.+)$/\", $entity, $matches)) {" );
-			cls.AppendCode( "	$mode = $matches[1];" );
-			cls.AppendCode( "	$entity = $matches[2];" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
+			MethodTemplate method = new MethodTemplate( AccessLevel.PRIVATE, true, "_createActionForm", "$name" );
+			method.AppendCode( "$mode = \"\";" );
+			method.AppendCode( "$entity = $name;" );
+			method.AppendCode( "$isAdmin = false;" );
+			method.AppendCode( "$adminToken = \"\";" );
+			method.AppendBreak();
+			method.AppendCode( "if (preg_match(\"/^admin\\.([a-z\\_]+)$/i\", $name, $matches)) {" );
+			method.AppendCode( "	$entity = $matches[1];" );
+			method.AppendCode( "	$isAdmin = true;" );
+			method.AppendCode( "	$adminToken = \"Admin_\";" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "if (preg_match(\"/^([^\\_]+)\\_(.+)$/\", $entity, $matches)) {" );
+			method.AppendCode( "	$mode = $matches[1];" );
+			method.AppendCode( "	$entity = $matches[2];" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
 			// Example with dirname "news" and name "edit_article": class News_ArticleEditForm in
 			// news/forms/ArticleEditForm.class.php; with no underscore $mode stays empty, giving
 			// News_ArticleForm.
-			cls.AppendCode( "$className = ucfirst($this->mDirname) . \"_${adminToken}\" . ucfirst($entity) . ucfirst($mode) . \"Form\";" );
-			cls.AppendCode( "$filePath = $this->_getBasePath($isAdmin) . \"/forms/\" . ucfirst($entity) . ucfirst($mode) . \"Form.class.php\";" );
-			cls.AppendBreak();
-			cls.AppendCode( "$instance =& $this->_createInstance($className, $filePath);" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $instance;" );
-			return cls;
+			method.AppendCode( "$className = ucfirst($this->mDirname) . \"_${adminToken}\" . ucfirst($entity) . ucfirst($mode) . \"Form\";" );
+			method.AppendCode( "$filePath = $this->_getBasePath($isAdmin) . \"/forms/\" . ucfirst($entity) . ucfirst($mode) . \"Form.class.php\";" );
+			method.AppendBreak();
+			method.AppendCode( "$instance =& $this->_createInstance($className, $filePath);" );
+			method.AppendBreak();
+			method.AppendCode( "return $instance;" );
+			return method;
 		}
 
 		private MethodTemplate createInstance() {
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, true, "_createInstance", "$className, $filePath" );
-			cls.AppendCode( "$instance = null;" );
-			cls.AppendBreak();
+			MethodTemplate method = new MethodTemplate( AccessLevel.PRIVATE, true, "_createInstance", "$className, $filePath" );
+			method.AppendCode( "$instance = null;" );
+			method.AppendBreak();
 			// An already declared class is built directly without touching the file, so a class
 			// loaded elsewhere takes precedence over $filePath.
-			cls.AppendCode( "if (class_exists($className)) {" );
-			cls.AppendCode( "	$instance =& new $className();" );
-			cls.AppendCode( "	return $instance;" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
+			method.AppendCode( "if (class_exists($className)) {" );
+			method.AppendCode( "	$instance =& new $className();" );
+			method.AppendCode( "	return $instance;" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
 			// A missing file yields null rather than a require_once failure.
-			cls.AppendCode( "if (!file_exists($filePath)) {" );
-			cls.AppendCode( "	return $instance;" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "require_once $filePath;" );
-			cls.AppendBreak();
+			method.AppendCode( "if (!file_exists($filePath)) {" );
+			method.AppendCode( "	return $instance;" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "require_once $filePath;" );
+			method.AppendBreak();
 			// The class is checked again after the require, since the file may not declare the
 			// expected name.
-			cls.AppendCode( "if (class_exists($className)) {" );
-			cls.AppendCode( "	$instance =& new $className();" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $instance;" );
-			return cls;
+			method.AppendCode( "if (class_exists($className)) {" );
+			method.AppendCode( "	$instance =& new $className();" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "return $instance;" );
+			return method;
 		}
 
 		private MethodTemplate getBasePath() {
 			// Generated as a non-static method because it reads $this->mDirname.
-			MethodTemplate cls = new MethodTemplate( AccessLevel.PRIVATE, false, "_getBasePath", "$isAdmin = false" );
-			cls.AppendCode( "$filePath = XOOPS_MODULE_PATH . \"/\" . $this->mDirname;" );
-			cls.AppendCode( "if ($isAdmin) {" );
-			cls.AppendCode( "	$filePath .= \"/admin\";" );
-			cls.AppendCode( "}" );
-			cls.AppendBreak();
-			cls.AppendCode( "return $filePath;" );
-			return cls;
+			MethodTemplate method = new MethodTemplate( AccessLevel.PRIVATE, false, "_getBasePath", "$isAdmin = false" );
+			method.AppendCode( "$filePath = XOOPS_MODULE_PATH . \"/\" . $this->mDirname;" );
+			method.AppendCode( "if ($isAdmin) {" );
+			method.AppendCode( "	$filePath .= \"/admin\";" );
+			method.AppendCode( "}" );
+			method.AppendBreak();
+			method.AppendCode( "return $filePath;" );
+			return method;
 		}
 	}
 }

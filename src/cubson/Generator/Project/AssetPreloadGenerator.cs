@@ -28,15 +28,15 @@ namespace cubson.Generator.Project
             actionClass.Namespace = mDirname;
             file.AddClass(actionClass);
 
-            MethodTemplate largeUploadFormMethod = new MethodTemplate(actionClass, AccessLevel.PUBLIC, false, "preBlockFilter", "");
+            MethodTemplate preBlockFilterMethod = new MethodTemplate(actionClass, AccessLevel.PUBLIC, false, "preBlockFilter", "");
             // The context attribute guards against registering the asset manager delegate more
             // than once per request.
-            largeUploadFormMethod.AppendCode("if (!$this->mRoot->mContext->hasAttribute('module.{dirname}.HasSetAssetManager')) {");
-            largeUploadFormMethod.AppendCode("\t$delegate =& new XCube_Delegate();");
-            largeUploadFormMethod.AppendCode("\t$delegate->register('Module.{dirname}.Event.GetAssetManager');");
-            largeUploadFormMethod.AppendCode("\t$delegate->add(array(&$this, 'getManager'));");
-            largeUploadFormMethod.AppendCode("\t$this->mRoot->mContext->setAttribute('module.{dirname}.HasSetAssetManager', true);");
-            largeUploadFormMethod.AppendCode("}");
+            preBlockFilterMethod.AppendCode("if (!$this->mRoot->mContext->hasAttribute('module.{dirname}.HasSetAssetManager')) {");
+            preBlockFilterMethod.AppendCode("\t$delegate =& new XCube_Delegate();");
+            preBlockFilterMethod.AppendCode("\t$delegate->register('Module.{dirname}.Event.GetAssetManager');");
+            preBlockFilterMethod.AppendCode("\t$delegate->add(array(&$this, 'getManager'));");
+            preBlockFilterMethod.AppendCode("\t$this->mRoot->mContext->setAttribute('module.{dirname}.HasSetAssetManager', true);");
+            preBlockFilterMethod.AppendCode("}");
             MethodTemplate getManagerMethod = new MethodTemplate(actionClass, AccessLevel.PRIVATE, false, "getManager", "&$obj");
             getManagerMethod.AppendCode("require_once XOOPS_MODULE_PATH . \"/{dirname}/class/AssetManager.class.php\";");
             // The manager is handed back through the by-reference argument, not by a return value.

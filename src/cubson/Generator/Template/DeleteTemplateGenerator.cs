@@ -50,7 +50,6 @@ namespace cubson.Generator.Template
 		
 		private void GenerateBody(ZendeNo.ExtoolsD.Logger logger)
 		{
-			string t = null;
 
 			mFile.AppendCode("    <tr>");
 			if (this.IsAdmin) {
@@ -65,11 +64,11 @@ namespace cubson.Generator.Template
 			foreach (ZendeNo.ExtoolsD.Object.Field field in this.mModel.Fields) {
 				// Builds the constant name used in the label cell. addlang on the next line
 				// registers the matching language entry for each field.
-				t = "_MD_" + ZendeNo.ExtoolsD.XoopsUtils.MessageBodyDefine(this.mDirname, "LANG_" + field.Name);
+				string label = "_MD_" + ZendeNo.ExtoolsD.XoopsUtils.MessageBodyDefine(this.mDirname, "LANG_" + field.Name);
 				cubson.Cubson.Run("addlang lang " + field.Name);
 
 				mFile.AppendCode("    <tr>");
-				mFile.AppendCode("      <td class=\"head\"><{$smarty.const." + t + "}></td>");
+				mFile.AppendCode("      <td class=\"head\"><{$smarty.const." + label + "}></td>");
 				// Fields whose names end in _unixtime are shown as formatted timestamps instead of
 				// their getShow text.
 				if (field.Name.EndsWith("_unixtime")) {

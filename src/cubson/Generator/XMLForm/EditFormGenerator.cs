@@ -110,7 +110,7 @@ namespace cubson.Generator.XMLForm
                     {
                         objectProperty = objProperty;
 
-                        depends.objectExsist = true;
+                        depends.objectExist = true;
                     }
                 }
 
@@ -268,7 +268,7 @@ namespace cubson.Generator.XMLForm
     {
     	public bool required = false;
         public bool maxlength = false;
-        public bool objectExsist = false;
+        public bool objectExist = false;
 
         /// <summary>
         /// Every rule that is set is listed, in the order required, maxlength, objectExist. A field
@@ -278,17 +278,17 @@ namespace cubson.Generator.XMLForm
         {
             if (this.required && this.maxlength)
             {
-                return "required,maxlength" + (this.objectExsist ? ",objectExist" : "");
+                return "required,maxlength" + (this.objectExist ? ",objectExist" : "");
             }
 
-            if (this.required && this.objectExsist)
+            if (this.required && this.objectExist)
             {
                 return "required,objectExist";
             }
 
             if (this.required) return "required";
-            if (this.maxlength) return "maxlength" + (this.objectExsist ? ",objectExist" : "");
-            if (this.objectExsist) return "objectExist";
+            if (this.maxlength) return "maxlength" + (this.objectExist ? ",objectExist" : "");
+            if (this.objectExist) return "objectExist";
             return "";
         }
     }
