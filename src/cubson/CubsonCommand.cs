@@ -114,7 +114,7 @@ namespace cubson {
 
             mXoopsRootPath = Environment.GetEnvironmentVariable("XOOPS_ROOT_PATH");
             // Any command fails before its main method when XOOPS_ROOT_PATH is unset or empty.
-            if (mXoopsRootPath == null || mXoopsRootPath == null || mXoopsRootPath.Length <= 0) {
+            if (mXoopsRootPath == null || mXoopsRootPath.Length <= 0) {
                 mLog.Add(new CommandErrorMessage(CubStrings.Error_YouHaveToSetXOOPS_ROOT_PATH));
                 mLog.displayError();
                 return false;
@@ -141,9 +141,6 @@ namespace cubson {
         /// argument discards a pending option.
         /// </summary>
         protected bool parseArguments(string[] args) {
-            getOptionFlagParams();
-            getBoolFlagParams();
-
             bool errFlag = false;
 
             if (args != null) {
@@ -168,11 +165,7 @@ namespace cubson {
                             mBoolFlag += flag;
                             optionFlag = null;
                         } else if (this.getOptionFlagParams().Contains(flag)) {
-                            if (getOptionFlagParams().Contains(flag)) {
-                                optionFlag = flag;
-                            } else {
-                                errFlag = true;
-                            }
+                            optionFlag = flag;
                         }
                     } else if (optionFlag != null) {
                         CommandOption option = new CommandOption(optionFlag, arg);

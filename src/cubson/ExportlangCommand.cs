@@ -148,7 +148,7 @@ namespace cubson
 					// A key missing from a language gets a fallback text built from the key
 					// itself.
 					if(referenceMessage != null) {
-						writer.WriteString(langFile.Catalog.Item(message.Key).Value);
+						writer.WriteString(referenceMessage.Value);
 					} else {
 						// デフォルトの文言に変換
 						string replacedString = message.Key.Replace(langFile.Prefix + "_", "");

@@ -150,9 +150,9 @@ namespace ZendeNo.ExtoolsD.Language
 			List<string> list = new List<string>();
 			foreach(Message msg in this.mMessages.getMessages())
 			{
-				if(msg.Key.ToString().StartsWith(this.mPrefix + "_") == true)
+				if(msg.Key.StartsWith(this.mPrefix + "_") == true)
 				{
-					list.Add(msg.Key.ToString().Substring(this.mPrefix.Length + 1));
+					list.Add(msg.Key.Substring(this.mPrefix.Length + 1));
 				}
 			}
 

@@ -42,11 +42,6 @@ namespace cubson.Generator
 
         public void Generate(String basePath, Logger logger)
         {
-            // ucfirst of a null dirname is computed here even when the two-argument constructor
-            // was used.
-            String fname = ucfirst(mDirname);
-            String name = ucfirst(mName);
-
             MySQLParser parser;
             if (mDirname != null)
                 parser = new MySQLParser(mDBprefix, mDirname, mName);
@@ -152,7 +147,7 @@ namespace cubson.Generator
                         if (f.Type == "string")
                             property.Attributes.Append(createAttribute("length", f.Length.ToString()));
                         if (f.Default != null && f.Default.Length > 0)
-                            property.Attributes.Append(createAttribute("default", f.Default.ToString()));
+                            property.Attributes.Append(createAttribute("default", f.Default));
                         // A column such as "category_id" is treated as a foreign key only when the
                         // table named by the part before the underscore exists and has exactly
                         // this column as its first primary key.

@@ -182,8 +182,7 @@ namespace cubson.UpdateProfile
             {
                 foreach (string s in partRef)
                 {
-                    string path = s;
-                    sw.WriteLine("\"UserReference\" = \"" + path.Replace("\\", "\\\\") + "\"");
+                    sw.WriteLine("\"UserReference\" = \"" + s.Replace("\\", "\\\\") + "\"");
                 }
             }
 

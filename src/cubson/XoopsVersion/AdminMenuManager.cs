@@ -207,7 +207,7 @@ namespace cubson.XoopsVersion
                             case "show":
                                 // Only the exact text true counts. TRUE, 1 or a value with
                                 // trailing spaces sets Show to false.
-                                menu.Show = match.Groups["value"].Value == "true" ? true : false;
+                                menu.Show = match.Groups["value"].Value == "true";
                                 break;
                         }
                     }

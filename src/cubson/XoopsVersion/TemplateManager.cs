@@ -114,9 +114,7 @@ namespace cubson.XoopsVersion
                     // Matches only this exact spacing and single-quoted form. Any other formatting
                     // of a line is silently skipped.
                     Regex regex = new Regex(@"\$modversion\['templates'\]\[(?<id>\d+?)\]\['file'\] = '(?<filename>[^']+?)';");
-                    Match match;
-
-                    match = regex.Match(line);
+                    Match match = regex.Match(line);
 
                     if (match.Success)
                     {

@@ -153,8 +153,7 @@ namespace cubson.XoopsVersion
          */
         public TemplateFile CreateTemplateFile()
         {
-            TemplateFile t = new TemplateFile();
-            return t;
+            return new TemplateFile();
         }
 
         /**

@@ -38,10 +38,9 @@ namespace cubson.Generator.Action
 
         public override void Generate(string basePath, Logger logger)
         {
-            string fname = null;
             // For model "item" and suffix "view" this gives "ItemViewAction.class.php" in both the
             // admin and public variants.
-            fname = ucfirst(mModel.Name) + ucfirst(this.GetSuffix()) + "Action.class.php";
+            string fname = ucfirst(mModel.Name) + ucfirst(this.GetSuffix()) + "Action.class.php";
             mFile = new FileTemplate(mDirname, fname);
             mFile.IsGuard = true;
 

@@ -154,8 +154,6 @@ namespace cubson.Generator.ActionForm
 		
 		private void ParseRoot(XmlNode parentNode)
 		{
-			XmlNodeList children = parentNode.ChildNodes;
-
 			foreach (XmlNode node in parentNode.ChildNodes) {
 				if (node.Name == "form-bean") {
 					ParseFormBean(node);

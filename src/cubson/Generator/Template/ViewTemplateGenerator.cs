@@ -34,11 +34,10 @@ namespace cubson.Generator.Template {
             mFile.AppendCode("<dl>");
 
             foreach (Field field in mModel.Fields) {
-                String label = "_MD_" + XoopsUtils.MessageBodyDefine(mDirname, ("LANG_" + field.Name));
                 Cubson.Run("addlang lang " + field.Name);
 
-                // The label constant is written directly as _MD_{DIRNAME}_LANG_ with the field
-                // name in upper case; the computed label is not used.
+                // The label constant is written as _MD_{DIRNAME}_LANG_ with the field name in
+                // upper case.
                 mFile.AppendCode("  <dt><{$smarty.const._MD_{DIRNAME}_LANG_" + field.Name.ToUpper() + "}></dt>");
                 if (field.Name.EndsWith("_unixtime")) {
                     mFile.AppendCode("  <dd><{$object->get('" + field.Name + "')|xoops_formattimestamp:l}></dd>");
