@@ -155,7 +155,7 @@ namespace ZendeNo.ExtoolsD
 		}
 
 		/// <summary>
-		/// Retrieve the properties by key/Get a property by key
+		/// Get a property by key
 		/// </summary>
 		/// <param name="key">Key name</param>
 		/// <returns>プロパティ/Property</returns>
@@ -172,7 +172,7 @@ namespace ZendeNo.ExtoolsD
 		}
 
 		/// <summary>
-		/// Append property/Append an attribute
+		/// Append an attribute
 		/// </summary>
 		/// <param name="attr">DataModelAttribute</param>
 		public void AppendAttribute(DataModelAttribute attr)
@@ -181,7 +181,7 @@ namespace ZendeNo.ExtoolsD
 		}
 
 		/// <summary>
-		/// Append an attribute/Append property
+		/// Append a property
 		/// </summary>
 		/// <param name="pr">プロパティ/Property</param>
 		public bool AppendProperty(DataModelProperty pr)

@@ -1,7 +1,7 @@
 namespace ZendeNo.ExtoolsD
 {
 	/// <summary>
-	/// Data model/DataModel
+	/// Data model parser
 	/// </summary>
 	public abstract class DataModelParser
 	{
@@ -19,7 +19,7 @@ namespace ZendeNo.ExtoolsD
 		}
 
 		/// <summary>
-		/// Parse/Read /Parse
+		/// Parse
 		/// </summary>
 		public virtual bool Parse()
 		{

@@ -41,7 +41,7 @@ namespace ZendeNo.ExtoolsD {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to %s not good.
+        ///   Looks up a localized string similar to {0} not good.
         /// </summary>
         internal static string CanNotParse {
             get {

@@ -10,7 +10,7 @@ namespace ZendeNo.ExtoolsD.CUIFramework
 		void SetCUI(CUI cui);
 		void SetLogger(Logger logger);
 		/// <summary>
-		/// Presumably checked before Run; the shown code does not show the call order.
+		/// Checked by CUI.RunCommand before Run; false stops the command.
 		/// </summary>
 		bool IsPrecondition();
         void Run(string[] args);

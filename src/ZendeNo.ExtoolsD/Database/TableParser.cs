@@ -65,7 +65,7 @@ namespace ZendeNo.ExtoolsD.Database
 		}
 
 		/// <summary>
-		/// Read one set/Read a single
+		/// Read a single row
 		/// </summary>
 		/// <returns></returns>
 		public virtual bool Read()
@@ -74,7 +74,7 @@ namespace ZendeNo.ExtoolsD.Database
 		}
 
 		/// <summary>
-		/// Parse the read set/Parse the read attributes
+		/// Parse the row read into an attribute
 		/// </summary>
 		/// <returns>DataModelAttribute</returns>
 		protected virtual DataModelAttribute getField()

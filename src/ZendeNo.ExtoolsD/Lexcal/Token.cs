@@ -3,23 +3,23 @@ using System;
 namespace ZendeNo.ExtoolsD.Lexcal
 {
 	/// <summary>
-	/// Token/Token/
+	/// Token
 	/// </summary>
 	class Token
 	{
 		/// <summary>
-		/// Type/Type
+		/// Type
 		/// </summary>
 
 		public TYPE Type;
 		/// <summary>
-		/// These Value/Value/fields Content
+		/// Value
 		/// </summary>
 
 		public String Value;
 
 		/// <summary>
-		/// Token Constructor/Constructor
+		/// Constructor
 		/// </summary>
 		
 		public Token()

@@ -5,7 +5,7 @@ using System.Linq;
 namespace ZendeNo.ExtoolsD.Object
 {
 	/// <summary>
-	/// Data model/DataModel
+	/// Data model
 	/// </summary>
 
 	public class DataModel
@@ -64,8 +64,7 @@ namespace ZendeNo.ExtoolsD.Object
 		}
 
 		/// <summary>
-		/// Return the appropriate field to show as a label/Returns a field 
-		/// suitable to show as a label
+		/// Returns a field suitable to show as a label
 		/// </summary>
 		/// <returns>Field</returns>
 

@@ -3,28 +3,28 @@ using System;
 namespace ZendeNo.ExtoolsD.Object
 {
 	/// <summary>
-	/// Field/Field
+	/// Field
 	/// </summary>
 	
 	public class Field
 	{
 		/// <summary>
-		/// Fields name/Name
+		/// Field name
 		/// </summary>
 
 		public string Name;
 		/// <summary>
-		/// Fields type/Type
+		/// Field type
 		/// </summary>
 
 		public string Type;
 		/// <summary>
-		/// Default/Default value
+		/// Default value
 		/// </summary>
 
 		public string Default;
 		/// <summary>
-		/// Required or not/Necessity 
+		/// Required or not
 		/// </summary>
 
 		public bool Required;

@@ -19,10 +19,10 @@ namespace ZendeNo.ExtoolsD.Object
 		}
 
 		/// <summary>
-		/// FieldのフィールドネームからField返す/Returns the field name from  Field
+		/// FieldのフィールドネームからField返す/Returns the Field of the given field name
 		/// </summary>
 		/// <param name="fieldName">Fieldのフィールドネーム/Field name</param>
-		/// <returns>Fieldの中にフィールドネームがあるもの/In the Field Field name exists</returns>
+		/// <returns>Fieldの中にフィールドネームがあるもの/The Field with that name</returns>
 
 		public Field this[string fieldName]
 		{

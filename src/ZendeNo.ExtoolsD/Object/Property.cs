@@ -3,43 +3,43 @@ using System;
 namespace ZendeNo.ExtoolsD.Object
 {
 	/// <summary>
-	/// Property/Property
+	/// Property
 	/// </summary>
 
 	public class Property
 	{
 		/// <summary>
-		/// Laze or not/Lazy
+		/// Lazy or not
 		/// </summary>
 
 		public bool Lazy = true;
 		/// <summary>
-		/// Can be changed by copyFromFormOrSql or not/Insert by copyFromFormOrSql
+		/// Can be changed by copyFromFormOrSql or not
 		/// </summary>
 
 		public bool Insert;
 		/// <summary>
-		/// Name/Name
+		/// Name
 		/// </summary>
 
 		public string Name = "";
 		/// <summary>
-		/// Key/Key
+		/// Key
 		/// </summary>
 
 		public string Key = "";
 		/// <summary>
-		/// EntityName/EntityName
+		/// EntityName
 		/// </summary>
 
 		public string EntityName = "";
 		/// <summary>
-		/// Delete or not/Delete
+		/// Delete or not
 		/// </summary>
 
 		public bool Delete = true;
 		/// <summary>
-		/// Type/Type
+		/// Type
 		/// </summary>
 
 		public PropertyType Type;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace ZendeNo.ExtoolsD.SourceTemplate
 {
 	/// <summary>
-	/// Block/Block
+	/// Block
 	/// </summary>
 	
 	public class BlockTemplate : ITemplateRenderable

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace ZendeNo.ExtoolsD.SourceTemplate {
 	/// <summary>
-	/// File tempate
+	/// File template
 	/// </summary>
 	
 	public class FileTemplate : AbstractFileTemplate, ITemplateRenderable, ITemplateLoadable {
@@ -19,12 +19,12 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 
 		public string Package;
 		/// <summary>
-		/// Is it a guard/A guard 
+		/// Is it a guard
 		/// </summary>
 
 		public bool IsGuard;
 		/// <summary>
-		/// Header template/Header template 
+		/// Header template
 		/// </summary>
 
 		public ITemplateRenderable[] Header {
@@ -111,7 +111,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 		}
 
 		/// <summary>
-		/// Append the given lines to the final block/Append lines to final block
+		/// Append the given lines to the final block
 		/// </summary>
 		/// <param name="line">Line</param>
 		
@@ -138,7 +138,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 		/// Create a class
 		/// </summary>
 		/// <param name="className">Class name</param>
-		/// <param name="baseClassName">BaseClass name/Base class name</param>
+		/// <param name="baseClassName">Base class name</param>
 		/// <returns>Class</returns>
 		
 		public ClassTemplate CreateClass(string className, string baseClassName) {
@@ -245,7 +245,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate {
 		}
 
 		/// <summary>
-		/// Returns whether the source has been rendered/Is rendered currently
+		/// Returns whether the source has been rendered
 		/// </summary>
 		/// <returns>true: rendered</returns>
 

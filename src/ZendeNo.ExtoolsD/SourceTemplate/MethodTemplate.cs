@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace ZendeNo.ExtoolsD.SourceTemplate {
 	/// <summary>
-	/// Method tempate
+	/// Method template
 	/// </summary>
 	
 	public class MethodTemplate : ITemplateRenderable {

@@ -4,7 +4,7 @@ using System.Linq;
 namespace ZendeNo.ExtoolsD.SourceTemplate
 {
 	/// <summary>
-	/// Plain text/Plain file
+	/// Plain file
 	/// </summary>
 	
 	public class PlaneFileTemplate : AbstractFileTemplate
@@ -25,7 +25,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate
 		}
 
 		/// <summary>
-		/// Append the given lines to the final block/Append a row
+		/// Append a row
 		/// </summary>
 		/// <param name="line">Line</param>
 		
@@ -49,7 +49,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate
 
 		public override void Render()
 		{
-			// No process/No operation
+			// No operation
 		}
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace ZendeNo.ExtoolsD.SourceTemplate
 		}
 
 		/// <summary>
-		/// Returns whether the source has been rendered/Is rendered currently
+		/// Returns whether the source has been rendered
 		/// </summary>
 		/// <returns>true: rendered</returns>
 

@@ -6,7 +6,7 @@ using System.IO;
 namespace cubson.Snippet
 {
     /// <summary>
-    /// Management by a snippet to make over a command.
+    /// Expands the #cubson:: markers in a module's files through snippets.
     /// </summary>
     public abstract class SnipetManager
     {
