@@ -180,11 +180,11 @@ namespace ZendeNo.ExtoolsD.Language
 		/// </summary>
 		private string getStringLiteral(string str)
 		{
-			string name = "";
+			string literal = "";
 			str = this.trim(str);
 			if (str.Length == 0)
 			{
-				return name;
+				return literal;
 			}
 			string literalChar = str.Substring(0, 1);
 
@@ -204,13 +204,13 @@ namespace ZendeNo.ExtoolsD.Language
 			}
 			if (startEndPos != -1)
 			{
-				name = str.Substring (1, startEndPos-1);
+				literal = str.Substring (1, startEndPos-1);
 				if (literalChar == "'")
 				{
-					name = name.Replace("\\'", "'");
+					literal = literal.Replace("\\'", "'");
 				}
 			}
-			return name;
+			return literal;
 		}
 
 		/// <summary>

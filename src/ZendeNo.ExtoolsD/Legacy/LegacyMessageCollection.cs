@@ -173,12 +173,12 @@ namespace ZendeNo.ExtoolsD.Legacy
 		/// </summary>
 		public bool Load(Logger logger)
 		{
-			char[] nl = {'/','\\'};
+			char[] slashes = {'/','\\'};
 			string[] buf;
 			
 			foreach (string path in Directory.GetDirectories(mXoopsRootPath + "/modules/" + mDirname + "/language/")) {
 				// Splitting on both slash kinds takes the last path segment as the language name.
-				buf = path.Split(nl);
+				buf = path.Split(slashes);
 
 				string lang = buf[buf.Length - 1];
 				if (!mLanguages.Contains(lang)) {
@@ -249,14 +249,14 @@ namespace ZendeNo.ExtoolsD.Legacy
 							line = line.Substring(1);
 							string translation = getStringLiteral(line);
 							
-							char[] nl = {'_'};
-							string[] parts = message.Split(nl);
+							char[] underscore = {'_'};
+							string[] parts = message.Split(underscore);
 							// Example: "_MD_NEWS_BTN_OK" splits into "", "MD", "NEWS", "BTN",
 							// "OK"; the leading empty part is why "_"+parts[1] is compared with
 							// the prefix. The dirname takes as many parts as it has, d, and the
 							// parts after the type are rejoined with underscores, so names may
 							// contain them.
-							int d = mDirname.Split(nl).Length;
+							int d = mDirname.Split(underscore).Length;
 							if (parts.Length >= 4 + d && "_"+parts[1] == mPrefix.ToUpper() && string.Join("_", parts, 2, d) == mDirname.ToUpper()) {
 								string name = "";
 								for (int i = 3 + d; i < parts.Length; i++) {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using ZendeNo.ExtoolsD.CUIFramework;
-using StringTemplate = ZendeNo.ExtoolsD.SourceTemplate;
 
 namespace cubson.Command
 {

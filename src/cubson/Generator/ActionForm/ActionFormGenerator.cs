@@ -379,7 +379,7 @@ namespace cubson.Generator.ActionForm
 				if (node.Name.StartsWith("arg")) {
 					// Only arg0 to arg3 are read; argMax is one past the highest index found, so
 					// arg2 alone gives argMax 3.
-					for (int index = 0; index < 4; index++) {					
+					for (int index = 0; index < Args.Length; index++) {					
 						if (node.Name == "arg" + index) {
 							string key = FieldArgument.parseKey(node.Attributes);
 							
